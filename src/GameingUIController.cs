@@ -841,7 +841,7 @@ public class GameingUIController : MonoBehaviour
         m_suspended = !m_suspended;
         if (m_suspended)
         {
-            ProcessController.curUiState = ProcessController.UiState.Gaming;
+            ProcessController.curUiState = ProcessController.UiState.Pause;
             m_suspendedText.text = "开始";
             Time.timeScale = 0F;
 
@@ -849,7 +849,7 @@ public class GameingUIController : MonoBehaviour
         }
         else
         {
-            ProcessController.curUiState = ProcessController.UiState.Pause;
+            ProcessController.curUiState = ProcessController.UiState.Gaming;
             m_suspendedText.text = "暂停";
             Time.timeScale = 1F;
 

@@ -330,7 +330,7 @@ public class ItemSceneController : MonoBehaviour
         Instance = null;
         GameingController.delegateIniSceneObjectEvent -= new GameingController.delegateIniSceneObject(Initlization);
     }
-    private void OnDisble()
+    private void OnDisable()
     {
         GameingController.delegateIniSceneObjectEvent -= new GameingController.delegateIniSceneObject(Initlization);
     }
@@ -440,12 +440,11 @@ public class ItemSceneController : MonoBehaviour
             // The reference point is the bottom-left of the area; -25.5 matches cameraPosZ.
             lastCamPos.Set(Left.position.x, Down.position.y, -25.5f);
             Debug.Log(bearCam.transform.position.x + "////////////" + lastBackPos1.x);
-            // All four layers start from the first point's position, so they move together from
-            // one base.
+            // Each layer starts from its own point's position, as in Awake.
             lastBackPos1 = backPoint[0].transform.position;
-            lastBackPos2 = backPoint[0].transform.position;
-            lastBackPos3 = backPoint[0].transform.position;
-            lastBackPos4 = backPoint[0].transform.position;
+            lastBackPos2 = backPoint[1].transform.position;
+            lastBackPos3 = backPoint[2].transform.position;
+            lastBackPos4 = backPoint[3].transform.position;
             // Example: camera x 10 to the right of Left with offse[0].x 0.5 moves layer 1 right by
             // 5.
             tarBackPos1.Set((bearCam.transform.position.x - lastCamPos.x) * offse[0].x + lastBackPos1.x, (bearCam.transform.position.y - lastCamPos.y) * offse[0].y + lastBackPos1.y, backPoint[0].transform.position.z);

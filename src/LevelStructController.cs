@@ -46,14 +46,14 @@ public class LevelStruct
 /// </summary>
 public class LevelStructController 
 {
-	protected MainController m_mainController;
+	protected BearMainController m_mainController;
 	protected List<ChapterTemp> m_chapter;
 	protected ChapterTemp m_chaperTemp = new ChapterTemp();
 	protected TextAsset m_levelsInfo;
 	private string m_placeOfBirthStr;
 
 
-	internal MainController MainControllerMemory 
+	internal BearMainController MainControllerMemory 
 	{
 		get
 		{
@@ -89,7 +89,7 @@ public class LevelStructController
 		}
 	}
 
-	internal void Initliazition(MainController mainController)
+	internal void Initliazition(BearMainController mainController)
 	{
 		MainControllerMemory = mainController;
 		// Each initialization starts from an empty chapter list.

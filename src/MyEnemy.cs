@@ -122,6 +122,9 @@ public class MyEnemy : MyActor
 	public virtual void fireAtt(int att)
 	{
 	}
+	void Start(){controller=GetComponent<CharacterController>();m_playerController=GameingController.Instance.PlayerControllerMemory;}
+	void Update(){if(hp>0)move();else dieMove();}
+	void OnTriggerEnter(Collider other){if(hp>0&&other.CompareTag("Player"))attPlayerb();}
 	/// <summary>
 	/// Bosses get the marker 2 units above their position, every other type 0.5; marker z is kept.
 	/// </summary>

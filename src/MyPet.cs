@@ -58,8 +58,11 @@ public class MyPet : MonoBehaviour
 
     public virtual void Initlization(GameingController gameingController)
     {
-
+        m_gameingController = gameingController;
+        AwakeBase();
     }
+
+    void Update() { UpdateBase(); }
 
     public virtual void AwakeBase()
     {

@@ -89,7 +89,7 @@ public class StoneControl : OrganBase {
     }
 
     //激活开始运动
-    public void setActivation()
+    public override void setActivation()
     {
         if (isPause)
         {
@@ -105,7 +105,7 @@ public class StoneControl : OrganBase {
         }
     }
     //使其停止
-    public void setDesactivation()
+    public override void setDeactivation()
     {
         // This only clears the base flag and does not change state, so a drop already in progress
         // continues.
@@ -143,7 +143,7 @@ public class StoneControl : OrganBase {
     public override void setPause()
     {
         isPause = true;
-        setDesactivation();
+        setDeactivation();
     }
 
     //攻击
