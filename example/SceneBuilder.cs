@@ -69,6 +69,8 @@ public class SceneBuilder
         if (e == typeof(AudioClip)) return new AudioClip { name = name };
         GameObject go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent(parent.transform);
+        // Panels and the boss mask are saved hidden; their controllers open them.
+        if ((name.ToLower().EndsWith("panel") && name != "m_infoPanel") || name == "m_BossMaskImage") go.SetActive(false);
         if (e != typeof(Text)) Add<Text>(new GameObject("Text", typeof(RectTransform))).transform.SetParent(go.transform);
         if (e == typeof(GameObject)) return go;
         if (e == typeof(Button)) Add<Image>(go);
@@ -108,7 +110,8 @@ public class SceneBuilder
         s.pet.m_character = Add<CharacterController>(p);
         s.pet.m_character.height = 1; s.pet.m_character.radius = 0.4f;
         s.pet.m_animation = Add<Animation>(p);
-        s.pet.target = h.transform; s.pet.point = p.transform; s.pet.mPlayer_character = hc;
+        // The pet follows a point at the hero's feet (its model's pivot)
+        s.pet.target = Obj("petTarget", h, 0, 0.01f).transform; s.pet.point = p.transform; s.pet.mPlayer_character = hc;
         s.pet.flyItem = Obj("flyItem", p);
         s.cam = Add<BearCameraController>(Obj("Camera", r, 0, 3, -25.5f));
         gc.m_player = s.hero; gc.m_pet = s.pet; gc.m_camera = s.cam;

@@ -25,7 +25,7 @@ public class TianzhanStarShowItem : MonoBehaviour
 
 	void Update() {
 		// After the wait, the looping action_2 replaces the one-shot animation.
-		if (isReched && !alreadyRun) {
+		if (isReched) {
 			timer += Time.deltaTime;
 			if (timer >= duartion) {
 				timer = 0;

@@ -1,0 +1,248 @@
+using UnityEngine;
+using Xunit;
+
+// Lifts, breakables, pickups, enemy waves and the small level parts, each met by the hero.
+public class LevelObjectTests : TestBase
+{
+    static GameObject Item(SceneBuilder b, string name, float x, float y, float w, float h, bool trigger)
+    {
+        GameObject go = SceneBuilder.Obj(name, b.level, x, y, 0);
+        SceneBuilder.Box(go, w, h, trigger);
+        return go;
+    }
+
+    static int dbg;
+    static void RunUntil(System.Func<bool> done, float max = 10) { dbg++; for (float t = 0; t < max && !done(); t += 0.02f) EngineHost.Step(0.02f); Assert.True(done(), "step " + dbg + " " + (GameingController.Instance.m_camera.target ? GameingController.Instance.m_camera.target.name : "-") + GameingController.Instance.m_player.transform.position + GameingController.Instance.m_player.isScriptControl); }
+    static void Put(Component c, float x, float y) { c.transform.position = new Vector3(x, y, 0); }
+
+    // 23: an auto lift carries the hero from A to B, where the exit zone lets it off; a switch
+    // starts the organ lift and the fire box lift, stops them when released and starts them again.
+    [Fact]
+    public void LiftsCarryTheHeroAndFollowTheirSwitch()
+    {
+        Level(b =>
+        {
+            GameObject lift = Item(b, "Lift", 6, 2, 3, 0.5f, false);
+            SceneBuilder.Box(lift, 3, 1.5f, true);
+            LiftController l = SceneBuilder.Add<LiftController>(lift);
+            l.A_Position = new Vector3(6, 2, 0); l.B_Position = new Vector3(16, 2, 0);
+            l.liftTime = 1; l.liftDelayTime = 0.2f; l.actions = DG.Tweening.Ease.Linear;
+            SceneBuilder.Add<DianTiOut>(Item(b, "LiftOut", 16, 3.5f, 1, 1, true));
+        });
+        Put(s.hero, 6, 3.5f);
+        RunUntil(() => s.hero.transform.parent == SceneBuilder.Find("Lift").transform, 1);
+        RunUntil(() => s.hero.transform.position.x > 14.5f, 3);
+        Assert.True(s.hero.transform.position.y > 2.2f, "" + s.hero.transform.position);
+        RunUntil(() => s.hero.isDiantiOut);
+        Run(1.5f);
+        Assert.True(s.hero.transform.position.x > 14 && SceneBuilder.Find("Lift").transform.position.x < 12);
+    }
+
+    [Fact]
+    public void SwitchStartsStopsAndResumesLifts()
+    {
+        Level(b =>
+        {
+            GameObject sw = Item(b, "Switch", 3, 0.1f, 1, 0.4f, true);
+            Lock1Control k = SceneBuilder.Add<Lock1Control>(sw);
+            k.myType = Lock1Control.Type.Out;
+            k.item = SceneBuilder.Obj("Top", sw, 3, 0.2f).transform;
+            GameObject lift = Item(b, "Lift", 20, 2, 3, 0.5f, false);
+            SceneBuilder.Box(lift, 3, 1.5f, true);
+            LiftController l = SceneBuilder.Add<LiftController>(lift);
+            l.liftType = LiftController.LiftType.organ;
+            l.liftTime = 1; l.liftDelayTime = 0.2f;
+            l.A_Position = new Vector3(20, 2, 0); l.B_Position = new Vector3(30, 2, 0);
+            FireBoxLiftControl f = SceneBuilder.Add<FireBoxLiftControl>(SceneBuilder.Obj("FireLift", b.level, 20, 6));
+            f.liftType = FireBoxLiftControl.LiftType.organ;
+            f.liftTime = 1; f.liftDelayTime = 0.2f;
+            f.A_Position = new Vector3(20, 6, 0); f.B_Position = new Vector3(30, 6, 0);
+            k.target = new[] { lift, f.gameObject };
+        });
+        Transform lift = SceneBuilder.Find("Lift").transform, fire = SceneBuilder.Find("FireLift").transform;
+        Run(2);
+        Assert.Equal(20, lift.position.x);
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => s.hero.transform.position.x > 3);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Run(3);
+        Assert.True(lift.position.x > 21 && fire.position.x > 21, lift.position + " " + fire.position + " " + s.hero.transform.position + SceneBuilder.Find("Switch").GetComponent<Lock1Control>().isActivation);
+        s.touch.m_joystick.axisX.axisValue = -1;
+        Run(0.5f);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Run(0.3f);
+        float x = lift.position.x, fx = fire.position.x;
+        Run(1);
+        Assert.Equal(x, lift.position.x);
+        Assert.Equal(fx, fire.position.x);
+        s.touch.m_joystick.axisX.axisValue = 1;
+        Run(0.5f);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Run(1);
+        Assert.NotEqual(x, lift.position.x);
+        Assert.NotEqual(fx, fire.position.x);
+    }
+
+    // 23: the falling lift drops when stood on and comes back; the wheel's seat carries the hero
+    // and the pet round.
+    [Fact]
+    public void FallingLiftAndWheelSeat()
+    {
+        Level(b =>
+        {
+            GameObject drop = Item(b, "Drop", 6, 2, 3, 0.5f, false);
+            SceneBuilder.Add<Lift2Controller>(drop).liftBox2 = SceneBuilder.Box(drop, 3, 1.5f, true);
+            GameObject wheel = SceneBuilder.Obj("Wheel", b.level, 20, 5);
+            SceneBuilder.Add<Lift3Control>(wheel).addRotation = 90;
+            GameObject seat = SceneBuilder.Obj("Seat", wheel, 20, 2);
+            SceneBuilder.Box(seat, 2, 0.5f, false);
+            SceneBuilder.Box(seat, 2, 1.5f, true);
+            SceneBuilder.Add<Lift3ItemControl>(seat);
+        });
+        Transform drop = SceneBuilder.Find("Drop").transform;
+        Put(s.hero, 6, 3.5f);
+        Run(0.4f);
+        Assert.Equal(2, drop.position.y);
+        Assert.True(s.hero.transform.position.y > 2.2f);
+        Run(1.5f);
+        Assert.True(drop.position.y < 0 && s.hero.transform.position.y < 1.2f);
+        RunUntil(() => drop.position.y == 2 && drop.localScale == Vector3.one && drop.GetComponent<BoxCollider>().enabled, 6);
+
+        Transform seat = SceneBuilder.Find("Seat").transform;
+        RunUntil(() => seat.position.y < 2.1f, 4);
+        Put(s.hero, seat.position.x, 3.5f);
+        Run(0.2f);
+        Assert.Equal(seat, s.hero.transform.parent);
+        Assert.Equal(seat, s.pet.transform.parent);
+        Run(0.8f);
+        Assert.True(s.hero.transform.position.x > 22 && s.hero.transform.position.y > 4);
+    }
+
+    static int Active(string name)
+    {
+        int n = 0;
+        foreach (Transform t in Object.FindObjectOfType<SpawnPoolManagerController>().GetComponentsInChildren<Transform>())
+            if (t.name.StartsWith(name)) n++;
+        return n;
+    }
+
+    // 27: one blow in reach breaks the grass and the flower; each drops its coins.
+    [Fact]
+    public void AttackBreaksGrassAndFlowerAndTheyDropCoins()
+    {
+        Level(b =>
+        {
+            GameObject g = Item(b, "Grass", 1.5f, 0.5f, 1, 1, true);
+            GrassItem grass = SceneBuilder.Add<GrassItem>(g);
+            grass.m_grass = SceneBuilder.Obj("Whole", g);
+            grass.m_grassBroken = SceneBuilder.Obj("Broken", g);
+            grass.m_grassBrokenEffectObj = SceneBuilder.Obj("Effect", g);
+            GameObject f = Item(b, "Flower", 2.2f, 0.5f, 1, 1, true);
+            FlowersItem flower = SceneBuilder.Add<FlowersItem>(f);
+            flower.m_hp = 1;
+            flower.brokenEffect = SceneBuilder.Add<ParticleSystem>(SceneBuilder.Obj("FlowerEffect", f));
+        });
+        GrassItem grassItem = SceneBuilder.Find("Grass").GetComponent<GrassItem>();
+        Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
+        Assert.False(grassItem.m_grass.activeSelf);
+        Assert.True(grassItem.m_grassBroken.activeSelf);
+        Assert.Equal(6, Active("Gold"));
+        Run(1);
+        Assert.Null(SceneBuilder.Find("Flower"));
+    }
+
+    // 28: the coins pop out and land; walking over them scores them, the pool coin and the
+    // diamond go; the HUD shows the score and the challenge stars play (31).
+    [Fact]
+    public void HeroPicksUpCoinsAndDiamond()
+    {
+        Level(b =>
+        {
+            for (int i = 0; i < 2; i++) SceneBuilder.Add<GoldAI2>(Item(b, "Coin" + i, 3 + i, 1, 0.6f, 0.6f, true));
+            GameObject c = Item(b, "PoolCoin", 5, 1, 0.6f, 0.6f, true);
+            SceneBuilder.Add<GoldAI>(c); SceneBuilder.Add<goldPoolItem>(c);
+            SceneBuilder.Add<DiamandItem>(Item(b, "Diamond", 7, 1, 0.6f, 0.6f, true));
+        });
+        Assert.True(Object.FindObjectOfType<GoldAI2>().transform.position.y < 0.9f);
+        s.touch.m_joystick.axisX.axisValue = -1;
+        Run(0.5f);
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => s.hero.transform.position.x > 12);
+        Assert.Equal(2, Run_.CurGem);
+        Assert.Equal(100, Run_.CurScore);
+        Assert.Equal("100", s.gameUI.m_sorce.text);
+        Assert.Null(SceneBuilder.Find("PoolCoin"));
+        Assert.Null(SceneBuilder.Find("Diamond"));
+        Run(1.1f);
+        SkeletonAnimation star = s.gameUI.tianzhanTitlStarSkeAnim[0].GetComponent<SkeletonAnimation>();
+        Assert.True(star.GetComponent<MeshRenderer>().enabled && star.loop);
+        Assert.Equal("action_2", star.AnimationName);
+    }
+
+    static GameObject Enemy(string name, GameObject parent, float x, float hp)
+    {
+        GameObject e = SceneBuilder.Obj(name, parent, x, 1, 0);
+        e.tag = "Enemy";
+        SceneBuilder.Add<CharacterController>(e);
+        MyEnemy m = SceneBuilder.Add<MyEnemy>(e);
+        m.hp = m.hpMax = hp;
+        SceneBuilder.Add<OrganBase>(e); SceneBuilder.Add<NearItem>(e);
+        return e;
+    }
+
+    // 30: entering the arena turns the camera to the door, closes it, frames the arena and starts
+    // the wave; the boss's spawner works in its hp band and its items come at half hp; the door
+    // opens when the wave is gone and leaving gives the camera back to the hero.
+    [Fact]
+    public void ArenaEntryWaveBossSpawnsAndDrops()
+    {
+        Level(b =>
+        {
+            GameObject arena = Item(b, "Arena", 11, 2, 6, 4, true);
+            SceneBuilder.Obj("ArenaCenter", arena, 11, 2);
+            GameObject wave = SceneBuilder.Obj("Wave", arena, 11, 1);
+            Enemy("Enemy", wave, 9, 1);
+            MyEnemy boss = Enemy("Boss", wave, 9.6f, 2).GetComponent<MyEnemy>();
+            boss.CurEnemyType = enemyType.Boss;
+            SceneBuilder.Add<CreateEnemyControl>(arena).tar = wave.transform;
+            GameObject door = SceneBuilder.Obj("ArenaDoor", b.level, 15, 2);
+            DoorControl d = SceneBuilder.Add<DoorControl>(door);
+            d.anim = SceneBuilder.Add<Animator>(door);
+            d.state = DoorControl.State.open;
+            SceneBuilder.Add<CreateEnemyView>(arena).door = new[] { door.transform };
+            CreateEnemyBossControl spawner = SceneBuilder.Add<CreateEnemyBossControl>(SceneBuilder.Obj("Spawner", b.level, 13, 1));
+            spawner.myBoss = boss; spawner.bossHpMin = 0; spawner.bossHpMax = 50;
+            spawner.enemys = new[] { EngineHost.Prefab(Enemy("Minion", null, 0, 1)) };
+            CreateItem drops = SceneBuilder.Add<CreateItem>(SceneBuilder.Obj("BossDrops", b.level, 12, 1));
+            drops.myBoss = boss; drops.bossHpPercent = 50;
+            drops.items = new[] { EngineHost.Prefab(new GameObject("Heart")) };
+        });
+        Animator door = SceneBuilder.Find("ArenaDoor").GetComponent<Animator>();
+        Transform spawner = SceneBuilder.Find("Spawner").transform;
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => s.hero.isScriptControl, 2);
+        Assert.True(s.gameUI.m_BossMaskImage.activeSelf);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        RunUntil(() => s.cam.target == SceneBuilder.Find("ArenaDoor").transform, 2);
+        RunUntil(() => !door.GetBool("isOpen"), 5);
+        RunUntil(() => s.cam.isBossWar && !s.gameUI.m_BossMaskImage.activeSelf, 8);
+        Run(0.5f);
+        Assert.Equal(0, spawner.childCount);
+        Assert.NotNull(SceneBuilder.Find("BossDrops"));
+        Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
+        Run(0.5f);
+        Assert.True(2 == spawner.childCount, SceneBuilder.Find("Boss").GetComponent<MyEnemy>().hp + " " + SceneBuilder.Find("Enemy") + s.hero.transform.position + SceneBuilder.Find("Boss").transform.position);
+        Assert.Null(SceneBuilder.Find("BossDrops"));
+        Assert.NotNull(SceneBuilder.Find("Heart"));
+        Assert.True(door.GetBool("isOpen") == false);
+        Transform boss = SceneBuilder.Find("Boss").transform;
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => boss.position.x - s.hero.transform.position.x < 2);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
+        RunUntil(() => door.GetBool("isOpen"), 3);
+        Assert.Equal(2, spawner.childCount);
+        s.touch.m_joystick.axisX.axisValue = -1;
+        RunUntil(() => s.cam.target == s.hero.transform && !s.cam.isBossWar, 3);
+    }
+}
