@@ -35,19 +35,9 @@ namespace DG.Tweening
             return To(target, duration, () => target.position, v => target.position = v, endValue, snapping);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-        {
-            return To(target, duration, () => target.position.x, x => { Vector3 p = target.position; p.x = x; target.position = p; }, endValue, snapping);
-        }
-
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             return To(target, duration, () => target.position.y, y => { Vector3 p = target.position; p.y = y; target.position = p; }, endValue, snapping);
-        }
-
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-        {
-            return To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue, snapping);
         }
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
@@ -139,18 +129,6 @@ namespace DG.Tweening
             t.apply = e => target.color = new Color(start.r + (endValue.r - start.r) * e, start.g + (endValue.g - start.g) * e,
                 start.b + (endValue.b - start.b) * e, start.a + (endValue.a - start.a) * e);
             return DOTween.Add(t);
-        }
-
-        public static Tweener DOFade(this Image target, float endValue, float duration)
-        {
-            return ShortcutExtensions.To(target, duration, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, false);
-        }
-
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
-        {
-            Vector3 end = new Vector3(endValue.x, endValue.y, 0);
-            return ShortcutExtensions.To(target, duration, () => { Vector2 p = target.anchoredPosition; return new Vector3(p.x, p.y, 0); },
-                v => target.anchoredPosition = new Vector2(v.x, v.y), end, snapping);
         }
 
         public static Tweener DOAnchorPos3D(this RectTransform target, Vector3 endValue, float duration, bool snapping = false)

@@ -72,6 +72,5 @@ namespace UnityEngine
 	public sealed class RectTransform : Transform
 	{
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 	}
 }

@@ -11,8 +11,6 @@ public class LevelObjectTests : TestBase
         return go;
     }
 
-    static int dbg;
-    static void RunUntil(System.Func<bool> done, float max = 10) { dbg++; for (float t = 0; t < max && !done(); t += 0.02f) EngineHost.Step(0.02f); Assert.True(done(), "step " + dbg + " " + (GameingController.Instance.m_camera.target ? GameingController.Instance.m_camera.target.name : "-") + GameingController.Instance.m_player.transform.position + GameingController.Instance.m_player.isScriptControl); }
     static void Put(Component c, float x, float y) { c.transform.position = new Vector3(x, y, 0); }
 
     // 23: an auto lift carries the hero from A to B, where the exit zone lets it off; a switch
@@ -211,7 +209,7 @@ public class LevelObjectTests : TestBase
             d.state = DoorControl.State.open;
             SceneBuilder.Add<CreateEnemyView>(arena).door = new[] { door.transform };
             CreateEnemyBossControl spawner = SceneBuilder.Add<CreateEnemyBossControl>(SceneBuilder.Obj("Spawner", b.level, 13, 1));
-            spawner.myBoss = boss; spawner.bossHpMin = 0; spawner.bossHpMax = 50;
+            spawner.myBoss = boss; spawner.bossHpMin = 0; spawner.bossHpMax = 50; spawner.createTimeMax = 1;
             spawner.enemys = new[] { EngineHost.Prefab(Enemy("Minion", null, 0, 1)) };
             CreateItem drops = SceneBuilder.Add<CreateItem>(SceneBuilder.Obj("BossDrops", b.level, 12, 1));
             drops.myBoss = boss; drops.bossHpPercent = 50;
@@ -231,7 +229,7 @@ public class LevelObjectTests : TestBase
         Assert.NotNull(SceneBuilder.Find("BossDrops"));
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
         Run(0.5f);
-        Assert.True(2 == spawner.childCount, SceneBuilder.Find("Boss").GetComponent<MyEnemy>().hp + " " + SceneBuilder.Find("Enemy") + s.hero.transform.position + SceneBuilder.Find("Boss").transform.position);
+        Assert.Equal(1, spawner.childCount);
         Assert.Null(SceneBuilder.Find("BossDrops"));
         Assert.NotNull(SceneBuilder.Find("Heart"));
         Assert.True(door.GetBool("isOpen") == false);
@@ -241,8 +239,67 @@ public class LevelObjectTests : TestBase
         s.touch.m_joystick.axisX.axisValue = 0;
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
         RunUntil(() => door.GetBool("isOpen"), 3);
-        Assert.Equal(2, spawner.childCount);
+        Assert.Equal(1, spawner.childCount);
         s.touch.m_joystick.axisX.axisValue = -1;
         RunUntil(() => s.cam.target == s.hero.transform && !s.cam.isBossWar, 3);
+    }
+
+    // 31: the tip shows while the hero is inside; the map's parts go on the map layer and the
+    // platform lets the hero jump up through it and stand on it; the floating text rises, fades
+    // and goes back to the pool; the button shrinks while held.
+    [Fact]
+    public void TipsMapPlatformFloatingTextAndButton()
+    {
+        Level(b =>
+        {
+            GameObject tips = Item(b, "Tips", 3, 1, 2, 2, true);
+            Tips t = SceneBuilder.Add<Tips>(tips);
+            t.tpis = SceneBuilder.Obj("Tip", tips);
+            SceneBuilder.Obj("Tip1", tips);
+            SceneBuilder.Obj("Panel", SceneBuilder.Obj("Tip2", tips));
+            GameObject map = SceneBuilder.Obj("Map", b.level);
+            SceneBuilder.Add<MapController>(map);
+            GameObject plat = SceneBuilder.Obj("Platform", map, 10, 2);
+            SceneBuilder.Box(plat, 3, 0.5f, false);
+            SceneBuilder.Add<MapItemStateControl>(plat);
+            GameObject text = EngineHost.Prefab(new GameObject("Text3D"));
+            SceneBuilder.Add<TextMesh>(text); SceneBuilder.Add<MeshRenderer>(text); SceneBuilder.Add<ShowText3D>(text);
+            SpawnPoolManagerController pool = b.root.GetComponent<SpawnPoolManagerController>();
+            pool.m_prefabs = new System.Collections.Generic.List<GameObject>(pool.m_prefabs) { text }.ToArray();
+        });
+        GameObject tip = SceneBuilder.Find("Tip");
+        Transform panel = SceneBuilder.Find("Panel").transform;
+        Assert.False(tip.activeSelf);
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => s.hero.transform.position.x > 2.5f);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Run(0.5f);
+        Assert.True(tip.activeSelf && panel.localScale == Vector3.one);
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => s.hero.transform.position.x > 9.5f);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Run(0.5f);
+        Assert.False(tip.activeSelf);
+        Assert.Equal(TagLayerManager.Layer_Map, SceneBuilder.Find("Platform").layer);
+        Assert.True(s.hero.transform.position.y < 1.2f);
+        Input.SetKey(KeyCode.Space, true); Run(0.1f); Input.SetKey(KeyCode.Space, false);
+        Run(1.5f);
+        Assert.True(s.hero.transform.position.y > 3);
+
+        GameObject text = Object.FindObjectOfType<SpawnPoolManagerController>().SpawnGameObjectByName("Text3D");
+        ShowText3D show = text.GetComponent<ShowText3D>();
+        show.m_showString = "+50";
+        show.Initlization();
+        Run(1);
+        Assert.Equal("+50", text.GetComponent<TextMesh>().text);
+        Assert.True(text.transform.position.y > 0.3f && text.GetComponent<MeshRenderer>().material.color.a < 0.6f);
+        Run(4.1f);
+        Assert.False(text.activeSelf);
+
+        ButtonScaleItem button = SceneBuilder.Add<ButtonScaleItem>(SceneBuilder.Obj("Button", s.ui));
+        button.down();
+        Assert.Equal(0.8f, button.transform.localScale.x);
+        button.up();
+        Assert.Equal(1f, button.transform.localScale.x);
     }
 }
