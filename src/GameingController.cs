@@ -188,6 +188,14 @@ public class GameingController : MonoBehaviour
             gold.transform.position = position + Vector3.up * 0.5f;
             GoldPooList.Add(gold);
         }
+        if (tag == "Scene_Jar")
+        {
+            // 血瓶: one heart back, up to full HP
+            GameingCacheData data = GameingCacheController.Instance.gameDataMemory;
+            data.bearCurHP = Mathf.Min(data.bearMaxHP, data.bearCurHP + GameData.DATA_Gamebase.hpBase);
+            GameingUIController.Instance.UpdateHp();
+            GameingUIController.Instance.PlayAddHPEffect(GameData.DATA_Gamebase.hpBase);
+        }
     }
 
     //关卡结束：倒计时停止，熊不再受控

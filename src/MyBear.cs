@@ -269,9 +269,9 @@ public class MyBear : MyActor
 					setPlayerState(ActionState.Jump2_1);
 					return;
 				}
-				jumpBedOnGround();
 			}
-			isJump = false;
+			// Landing ends a bed's flight; a jump that kept a bed's or slope's control gives it back.
+			jumpBedOnGround();
 			if (state == ActionState.Fly || state == ActionState.JumpDown || state == ActionState.Jump2_1 || state == ActionState.HuaGanEnd)
 			{
 				setPlayerState(isHua ? ActionState.Hua : ActionState.Idle);

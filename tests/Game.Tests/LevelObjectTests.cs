@@ -13,10 +13,9 @@ public class LevelObjectTests : TestBase
 
     static void Put(Component c, float x, float y) { c.transform.position = new Vector3(x, y, 0); }
 
-    // 23: an auto lift carries the hero from A to B, where the exit zone lets it off; a switch
-    // starts the organ lift and the fire box lift, stops them when released and starts them again.
+    // 23: an auto lift carries the hero from A to B, where the exit zone lets it off.
     [Fact]
-    public void LiftsCarryTheHeroAndFollowTheirSwitch()
+    public void LiftCarriesTheHeroToTheExit()
     {
         Level(b =>
         {
@@ -30,12 +29,14 @@ public class LevelObjectTests : TestBase
         Put(s.hero, 6, 3.5f);
         RunUntil(() => s.hero.transform.parent == SceneBuilder.Find("Lift").transform, 1);
         RunUntil(() => s.hero.transform.position.x > 14.5f, 3);
-        Assert.True(s.hero.transform.position.y > 2.2f, "" + s.hero.transform.position);
+        Assert.True(s.hero.transform.position.y > 2.2f);
         RunUntil(() => s.hero.isDiantiOut);
         Run(1.5f);
         Assert.True(s.hero.transform.position.x > 14 && SceneBuilder.Find("Lift").transform.position.x < 12);
     }
 
+    // 23: the hero on an Out switch runs the organ lift and the fire box lift; off it they stop,
+    // back on it they move again.
     [Fact]
     public void SwitchStartsStopsAndResumesLifts()
     {
@@ -64,7 +65,7 @@ public class LevelObjectTests : TestBase
         RunUntil(() => s.hero.transform.position.x > 3);
         s.touch.m_joystick.axisX.axisValue = 0;
         Run(3);
-        Assert.True(lift.position.x > 21 && fire.position.x > 21, lift.position + " " + fire.position + " " + s.hero.transform.position + SceneBuilder.Find("Switch").GetComponent<Lock1Control>().isActivation);
+        Assert.True(lift.position.x > 21 && fire.position.x > 21);
         s.touch.m_joystick.axisX.axisValue = -1;
         Run(0.5f);
         s.touch.m_joystick.axisX.axisValue = 0;
@@ -124,9 +125,10 @@ public class LevelObjectTests : TestBase
         return n;
     }
 
-    // 27: one blow in reach breaks the grass and the flower; each drops its coins.
+    // 27: one blow in reach breaks the grass, the flower and the jar; grass and flower drop coins,
+    // the jar its blood bottle (a heart back).
     [Fact]
-    public void AttackBreaksGrassAndFlowerAndTheyDropCoins()
+    public void AttackBreaksGrassFlowerAndJarAndTheirLootDrops()
     {
         Level(b =>
         {
@@ -139,14 +141,18 @@ public class LevelObjectTests : TestBase
             FlowersItem flower = SceneBuilder.Add<FlowersItem>(f);
             flower.m_hp = 1;
             flower.brokenEffect = SceneBuilder.Add<ParticleSystem>(SceneBuilder.Obj("FlowerEffect", f));
+            SceneBuilder.Add<JarItem>(Item(b, "Jar", 1, 0.5f, 1, 1, true)).m_hp = 1;
         });
+        Run_.bearCurHP = 100;
         GrassItem grassItem = SceneBuilder.Find("Grass").GetComponent<GrassItem>();
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
         Assert.False(grassItem.m_grass.activeSelf);
         Assert.True(grassItem.m_grassBroken.activeSelf);
         Assert.Equal(6, Active("Gold"));
+        Assert.Equal(140, Run_.bearCurHP);
         Run(1);
         Assert.Null(SceneBuilder.Find("Flower"));
+        Assert.Null(SceneBuilder.Find("Jar"));
     }
 
     // 28: the coins pop out and land; walking over them scores them, the pool coin and the
@@ -169,6 +175,7 @@ public class LevelObjectTests : TestBase
         Assert.Equal(2, Run_.CurGem);
         Assert.Equal(100, Run_.CurScore);
         Assert.Equal("100", s.gameUI.m_sorce.text);
+        Assert.Contains("2/2", s.gameUI.m_info[1].text);
         Assert.Null(SceneBuilder.Find("PoolCoin"));
         Assert.Null(SceneBuilder.Find("Diamond"));
         Run(1.1f);
@@ -232,7 +239,7 @@ public class LevelObjectTests : TestBase
         Assert.Equal(1, spawner.childCount);
         Assert.Null(SceneBuilder.Find("BossDrops"));
         Assert.NotNull(SceneBuilder.Find("Heart"));
-        Assert.True(door.GetBool("isOpen") == false);
+        Assert.False(door.GetBool("isOpen"));
         Transform boss = SceneBuilder.Find("Boss").transform;
         s.touch.m_joystick.axisX.axisValue = 1;
         RunUntil(() => boss.position.x - s.hero.transform.position.x < 2);

@@ -190,4 +190,21 @@ public class ModeTests : TestBase
         Assert.Null(SceneBuilder.Find("Enemy"));
         Assert.True(ball.position.x > 12);
     }
+
+    // A jump that passes through a slope taking control (isStop) keeps it to the landing, then
+    // gives it back.
+    [Fact]
+    public void JumpThroughAStopSlopeGivesControlBackOnLanding()
+    {
+        Level(b => SceneBuilder.Add<HuaPoControl>(Zone(b, "HuaPo", 5, 4.5f, 1, 1, SceneBuilder.Obj("Slope", b.level))).isStop = true);
+        Axis(1);
+        Run(0.3f);
+        Press(KeyCode.Space);
+        RunUntil(() => s.hero.isScriptControl && !s.hero.isHua, 1);
+        RunUntil(() => s.hero.m_controller.isGrounded, 2);
+        Assert.False(s.hero.isScriptControl);
+        float x = P.x;
+        Run(0.2f);
+        Assert.True(P.x > x + 1);
+    }
 }
