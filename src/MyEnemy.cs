@@ -122,10 +122,34 @@ public class MyEnemy : MyActor
 	public virtual void fireAtt(int att)
 	{
 	}
-	void Start(){controller=GetComponent<CharacterController>();m_playerController=GameingController.Instance.PlayerControllerMemory;}
-	// A boss fights while the camera frames its arena (CreateEnemyView's lookBossWar).
-	void Update(){if(CurEnemyType==enemyType.Boss)isFightBoss=hp>0&&GameingController.Instance.CameraControllerMemory.isBossWar;if(hp>0)move();else dieMove();}
-	void OnTriggerEnter(Collider other){if(hp>0&&other.CompareTag("Player"))attPlayerb();}
+	void Start()
+	{
+		controller = GetComponent<CharacterController>();
+		m_playerController = GameingController.Instance.PlayerControllerMemory;
+	}
+	void Update()
+	{
+		// A boss fights while the camera frames its arena (CreateEnemyView's lookBossWar).
+		if (CurEnemyType == enemyType.Boss)
+		{
+			isFightBoss = hp > 0 && GameingController.Instance.CameraControllerMemory.isBossWar;
+		}
+		if (hp > 0)
+		{
+			move();
+		}
+		else
+		{
+			dieMove();
+		}
+	}
+	void OnTriggerEnter(Collider other)
+	{
+		if (hp > 0 && other.CompareTag("Player"))
+		{
+			attPlayerb();
+		}
+	}
 	/// <summary>
 	/// Bosses get the marker 2 units above their position, every other type 0.5; marker z is kept.
 	/// </summary>

@@ -35,7 +35,6 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return m_states.Exists(s => s.enabled); } }
-		public bool IsPlaying(string name) { return m_states.Exists(s => s.enabled && s.name == name); }
 
 		// The default clip is the first state made ("Default" when none).
 		public bool Play() { return Play(m_states.Count > 0 ? m_states[0].name : "Default"); }
@@ -84,9 +83,6 @@ namespace UnityEngine
 		public bool GetBool(string name) { return Get<bool>(name); }
 		public void SetFloat(string name, float value) { m_params[name] = value; }
 		public float GetFloat(string name) { return Get<float>(name); }
-		public void SetInteger(string name, int value) { m_params[name] = value; }
-		public int GetInteger(string name) { return Get<int>(name); }
-		public void SetTrigger(string name) { m_params[name] = true; }
 	}
 
 	public sealed class ParticleSystem : Component
@@ -112,7 +108,6 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public float volume { get; set; } = 1f;
 		public bool isPlaying { get { return m_playing && clip != null && (loop || Time.unscaledTime - m_start < clip.length); } }
 		public void Play() { m_playing = true; m_start = Time.unscaledTime; }
 		public void Stop() { m_playing = false; }

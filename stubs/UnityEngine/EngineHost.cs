@@ -191,11 +191,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		LeftShift = 304, LeftControl = 306, Mouse0 = 323, Mouse1, Mouse2
+		None = 0, Space = 32, F = 102, J = 106
 	}
 
 	// Keys and mouse buttons are set by the host; GetKeyDown / GetKeyUp hold for the next frame.
@@ -213,10 +209,6 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return s_down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_up.Contains(key); }
 
-		public static void SetMouseButton(int button, bool down) { SetKey(KeyCode.Mouse0 + button, down); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
 		internal static void EndFrame() { s_down.Clear(); s_up.Clear(); }
 		internal static void Clear() { s_held.Clear(); EndFrame(); mousePosition = Vector3.zero; }

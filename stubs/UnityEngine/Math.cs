@@ -187,13 +187,6 @@ namespace UnityEngine
 		{
 			return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 		}
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.17549435E-38f * 8f);
-		}
 	}
 
 	// Seeded again by EngineHost.Reset, so runs repeat.

@@ -49,7 +49,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + (message ?? "Null")); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + (message ?? "Null")); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 	}
@@ -170,14 +169,11 @@ namespace UnityEngine
 
 		static T Get<T>(string key, T defaultValue) { object v; return Values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 		static void Set(string key, object value) { Values[key] = value; Save(); }
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 }
