@@ -62,7 +62,10 @@ public class MyPet : MonoBehaviour
         AwakeBase();
     }
 
-    void Update() { UpdateBase(); }
+    void Update()
+    {
+        UpdateBase();
+    }
 
     public virtual void AwakeBase()
     {
