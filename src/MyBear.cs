@@ -452,9 +452,10 @@ public class MyBear : MyActor
 		}
 	}
 
-	// One blow a press; nothing is held.
+	// The button is let go: the attack pose gives way to the state's own animation.
 	public void AttackEnd()
 	{
+		PlayAnim(state.ToString());
 	}
 
 	public void UnderAttack(int att)
