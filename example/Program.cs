@@ -40,14 +40,10 @@ public static class Program
 
     static void AddItems(SceneBuilder b)
     {
-        GameObject thorn = SceneBuilder.Obj("Thorn", b.level, 12, 0.5f, 0);
-        SceneBuilder.Box(thorn, 1, 1, true);
+        GameObject thorn = SceneBuilder.Item(b.level, "Thorn", 12, 0.5f, 1, 1);
         SceneBuilder.Add<Rigidbody>(thorn).isKinematic = true;
         SceneBuilder.Add<ThornControl>(thorn);
-        GameObject sw = SceneBuilder.Obj("Switch", b.level, 19, 0.1f, 0);
-        SceneBuilder.Box(sw, 1, 0.4f, true);
-        Lock1Control l = SceneBuilder.Add<Lock1Control>(sw);
-        l.item = SceneBuilder.Obj("SwitchTop", sw, 19, 0.2f).transform;
+        Lock1Control l = SceneBuilder.FloorSwitch(b.level, 19);
         l.myType = Lock1Control.Type.Normal;
         GameObject door = SceneBuilder.Obj("Door", b.level, 22, 3, 0);
         DoorControl d = SceneBuilder.Add<DoorControl>(door);
@@ -55,9 +51,7 @@ public static class Program
         l.target = new[] { door };
         for (int i = 0; i < 2; i++)
         {
-            GameObject coin = SceneBuilder.Obj("Coin" + i, b.level, 26 + i, 1, 0);
-            SceneBuilder.Box(coin, 0.6f, 0.6f, true);
-            SceneBuilder.Add<GoldAI2>(coin);
+            SceneBuilder.Add<GoldAI2>(SceneBuilder.Item(b.level, "Coin" + i, 26 + i, 1, 0.6f, 0.6f));
         }
         b.root.GetComponent<GameingController>().m_passLevelPoint = SceneBuilder.Obj("PassLevelPoint", b.root, 32, 1, 0).transform;
     }

@@ -31,6 +31,23 @@ public class SceneBuilder
 
     public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
+    // A level item with its box collider (a trigger unless said otherwise).
+    public static GameObject Item(GameObject parent, string name, float x, float y, float w, float h, bool trigger = true)
+    {
+        GameObject go = Obj(name, parent, x, y, 0);
+        Box(go, w, h, trigger);
+        return go;
+    }
+
+    // A floor switch (Lock1Control) with its top plate, as the level designer places one.
+    public static Lock1Control FloorSwitch(GameObject parent, float x)
+    {
+        GameObject sw = Item(parent, "Switch", x, 0.1f, 1, 0.4f);
+        Lock1Control l = Add<Lock1Control>(sw);
+        l.item = Obj("Top", sw, x, 0.2f).transform;
+        return l;
+    }
+
     public static BoxCollider Box(GameObject go, float w, float h, bool trigger)
     {
         BoxCollider b = go.AddComponent<BoxCollider>();

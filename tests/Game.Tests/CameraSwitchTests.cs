@@ -38,10 +38,7 @@ public class CameraSwitchTests : TestBase
     {
         Level(b =>
         {
-            GameObject sw = SceneBuilder.Obj("Switch", b.level, 4, 0.1f, 0);
-            SceneBuilder.Box(sw, 1, 0.4f, true);
-            Lock1Control l = SceneBuilder.Add<Lock1Control>(sw);
-            l.item = SceneBuilder.Obj("Top", sw, 4, 0.2f).transform;
+            Lock1Control l = SceneBuilder.FloorSwitch(b.level, 4);
             l.myType = Lock1Control.Type.Countdown;
             l.isLook = true;
             l.target = new[] { Door(b, 40) };
@@ -169,14 +166,8 @@ public class CameraSwitchTests : TestBase
     {
         Level(b =>
         {
-            GameObject sw = SceneBuilder.Obj("Switch", b.level, 4, 0.1f, 0);
-            SceneBuilder.Box(sw, 1, 0.4f, true);
-            Lock1Control l = SceneBuilder.Add<Lock1Control>(sw);
-            l.item = SceneBuilder.Obj("Top", sw, 4, 0.2f).transform;
-            GameObject stone = SceneBuilder.Obj("Stone", b.level, 4, 8, 0);
-            SceneBuilder.Box(stone, 1, 1, true);
-            SceneBuilder.Add<StoneControl>(stone);
-            l.target = new[] { stone };
+            Lock1Control l = SceneBuilder.FloorSwitch(b.level, 4);
+            l.target = new[] { SceneBuilder.Add<StoneControl>(SceneBuilder.Item(b.level, "Stone", 4, 8, 1, 1)).gameObject };
         });
         float hp = Run_.bearCurHP;
         WalkTo(4);

@@ -13,9 +13,7 @@ public class HeroTests : TestBase
 
     static void Thorn(SceneBuilder b, string name, float x, bool steady = false)
     {
-        GameObject t = SceneBuilder.Obj(name, b.level, x, 0.5f, 0);
-        SceneBuilder.Box(t, 0.6f, 1, true);
-        SceneBuilder.Add<ThornControl>(t).isContinue = steady;
+        SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, name, x, 0.5f, 0.6f, 1)).isContinue = steady;
     }
 
     static void Enemy(SceneBuilder b, float x, float hp)

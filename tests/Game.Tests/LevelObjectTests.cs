@@ -4,12 +4,6 @@ using Xunit;
 // Lifts, breakables, pickups, enemy waves and the small level parts, each met by the hero.
 public class LevelObjectTests : TestBase
 {
-    static GameObject Item(SceneBuilder b, string name, float x, float y, float w, float h, bool trigger)
-    {
-        GameObject go = SceneBuilder.Obj(name, b.level, x, y, 0);
-        SceneBuilder.Box(go, w, h, trigger);
-        return go;
-    }
 
     static void Put(Component c, float x, float y) { c.transform.position = new Vector3(x, y, 0); }
 
@@ -19,12 +13,12 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject lift = Item(b, "Lift", 6, 2, 3, 0.5f, false);
+            GameObject lift = SceneBuilder.Item(b.level, "Lift", 6, 2, 3, 0.5f, false);
             SceneBuilder.Box(lift, 3, 1.5f, true);
             LiftController l = SceneBuilder.Add<LiftController>(lift);
             l.A_Position = new Vector3(6, 2, 0); l.B_Position = new Vector3(16, 2, 0);
             l.liftTime = 1; l.liftDelayTime = 0.2f; l.actions = DG.Tweening.Ease.Linear;
-            SceneBuilder.Add<DianTiOut>(Item(b, "LiftOut", 16, 3.5f, 1, 1, true));
+            SceneBuilder.Add<DianTiOut>(SceneBuilder.Item(b.level, "LiftOut", 16, 3.5f, 1, 1));
         });
         Put(s.hero, 6, 3.5f);
         RunUntil(() => s.hero.transform.parent == SceneBuilder.Find("Lift").transform, 1);
@@ -42,11 +36,9 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject sw = Item(b, "Switch", 3, 0.1f, 1, 0.4f, true);
-            Lock1Control k = SceneBuilder.Add<Lock1Control>(sw);
+            Lock1Control k = SceneBuilder.FloorSwitch(b.level, 3);
             k.myType = Lock1Control.Type.Out;
-            k.item = SceneBuilder.Obj("Top", sw, 3, 0.2f).transform;
-            GameObject lift = Item(b, "Lift", 20, 2, 3, 0.5f, false);
+            GameObject lift = SceneBuilder.Item(b.level, "Lift", 20, 2, 3, 0.5f, false);
             SceneBuilder.Box(lift, 3, 1.5f, true);
             LiftController l = SceneBuilder.Add<LiftController>(lift);
             l.liftType = LiftController.LiftType.organ;
@@ -89,7 +81,7 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject drop = Item(b, "Drop", 6, 2, 3, 0.5f, false);
+            GameObject drop = SceneBuilder.Item(b.level, "Drop", 6, 2, 3, 0.5f, false);
             SceneBuilder.Add<Lift2Controller>(drop).liftBox2 = SceneBuilder.Box(drop, 3, 1.5f, true);
             GameObject wheel = SceneBuilder.Obj("Wheel", b.level, 20, 5);
             SceneBuilder.Add<Lift3Control>(wheel).addRotation = 90;
@@ -132,16 +124,16 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject g = Item(b, "Grass", 1.5f, 0.5f, 1, 1, true);
+            GameObject g = SceneBuilder.Item(b.level, "Grass", 1.5f, 0.5f, 1, 1);
             GrassItem grass = SceneBuilder.Add<GrassItem>(g);
             grass.m_grass = SceneBuilder.Obj("Whole", g);
             grass.m_grassBroken = SceneBuilder.Obj("Broken", g);
             grass.m_grassBrokenEffectObj = SceneBuilder.Obj("Effect", g);
-            GameObject f = Item(b, "Flower", 2.2f, 0.5f, 1, 1, true);
+            GameObject f = SceneBuilder.Item(b.level, "Flower", 2.2f, 0.5f, 1, 1);
             FlowersItem flower = SceneBuilder.Add<FlowersItem>(f);
             flower.m_hp = 1;
             flower.brokenEffect = SceneBuilder.Add<ParticleSystem>(SceneBuilder.Obj("FlowerEffect", f));
-            SceneBuilder.Add<JarItem>(Item(b, "Jar", 1, 0.5f, 1, 1, true)).m_hp = 1;
+            SceneBuilder.Add<JarItem>(SceneBuilder.Item(b.level, "Jar", 1, 0.5f, 1, 1)).m_hp = 1;
         });
         Run_.bearCurHP = 100;
         GrassItem grassItem = SceneBuilder.Find("Grass").GetComponent<GrassItem>();
@@ -162,10 +154,10 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            for (int i = 0; i < 2; i++) SceneBuilder.Add<GoldAI2>(Item(b, "Coin" + i, 3 + i, 1, 0.6f, 0.6f, true));
-            GameObject c = Item(b, "PoolCoin", 5, 1, 0.6f, 0.6f, true);
+            for (int i = 0; i < 2; i++) SceneBuilder.Add<GoldAI2>(SceneBuilder.Item(b.level, "Coin" + i, 3 + i, 1, 0.6f, 0.6f));
+            GameObject c = SceneBuilder.Item(b.level, "PoolCoin", 5, 1, 0.6f, 0.6f);
             SceneBuilder.Add<GoldAI>(c); SceneBuilder.Add<goldPoolItem>(c);
-            SceneBuilder.Add<DiamandItem>(Item(b, "Diamond", 7, 1, 0.6f, 0.6f, true));
+            SceneBuilder.Add<DiamandItem>(SceneBuilder.Item(b.level, "Diamond", 7, 1, 0.6f, 0.6f));
         });
         Assert.True(Object.FindObjectOfType<GoldAI2>().transform.position.y < 0.9f);
         s.touch.m_joystick.axisX.axisValue = -1;
@@ -203,7 +195,7 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject arena = Item(b, "Arena", 11, 2, 6, 4, true);
+            GameObject arena = SceneBuilder.Item(b.level, "Arena", 11, 2, 6, 4);
             SceneBuilder.Obj("ArenaCenter", arena, 11, 2);
             GameObject wave = SceneBuilder.Obj("Wave", arena, 11, 1);
             Enemy("Enemy", wave, 9, 1);
@@ -259,7 +251,7 @@ public class LevelObjectTests : TestBase
     {
         Level(b =>
         {
-            GameObject tips = Item(b, "Tips", 3, 1, 2, 2, true);
+            GameObject tips = SceneBuilder.Item(b.level, "Tips", 3, 1, 2, 2);
             Tips t = SceneBuilder.Add<Tips>(tips);
             t.tpis = SceneBuilder.Obj("Tip", tips);
             SceneBuilder.Obj("Tip1", tips);

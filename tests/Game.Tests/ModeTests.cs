@@ -12,12 +12,6 @@ public class ModeTests : TestBase
 
     static void Press(KeyCode k) { Input.SetKey(k, true); Run(0.04f); Input.SetKey(k, false); }
 
-    static GameObject Zone(SceneBuilder b, string name, float x, float y, float w, float h, GameObject parent = null)
-    {
-        GameObject go = SceneBuilder.Obj(name, parent ?? b.level, x, y, 0);
-        SceneBuilder.Box(go, w, h, true);
-        return go;
-    }
 
     static MapTypeControl MapZone(GameObject go, MyBear.MapType type, bool start = true)
     {
@@ -36,12 +30,12 @@ public class ModeTests : TestBase
         {
             GameObject slope = SceneBuilder.Obj("Slope", b.level, 8, 1, 0);
             slope.transform.eulerAngles = new Vector3(0, 0, 330);
-            GameObject huapo = Zone(b, "HuaPo", 8, 1, 6, 2, slope);
+            GameObject huapo = SceneBuilder.Item(slope, "HuaPo", 8, 1, 6, 2);
             SceneBuilder.Add<HuaPoControl>(huapo).isStop = true;
             MapZone(huapo, MyBear.MapType.HuaPo);
-            SceneBuilder.Add<JumpBedControl>(Zone(b, "Bed", 18, 0.25f, 1, 0.5f)).power = new Vector2(4, 35);
-            MapZone(Zone(b, "Drift", 25, 11, 12, 4), MyBear.MapType.PiaoLuo).piaoluoSpeed = -3;
-            MapZone(Zone(b, "DriftEnd", 35, 2, 10, 2), MyBear.MapType.Normal, false);
+            SceneBuilder.Add<JumpBedControl>(SceneBuilder.Item(b.level, "Bed", 18, 0.25f, 1, 0.5f)).power = new Vector2(4, 35);
+            MapZone(SceneBuilder.Item(b.level, "Drift", 25, 11, 12, 4), MyBear.MapType.PiaoLuo).piaoluoSpeed = -3;
+            MapZone(SceneBuilder.Item(b.level, "DriftEnd", 35, 2, 10, 2), MyBear.MapType.Normal, false);
         });
         Axis(1);
         RunUntil(() => St == MyBear.ActionState.Hua, 1);
@@ -91,7 +85,7 @@ public class ModeTests : TestBase
             fire.moveCube = SceneBuilder.Obj("MoveCube", line, 5, 5, 0);
             SceneBuilder.Add<SliderLineManager>(line).rayCastObject = end;
             hc.HuaGanGameObjects = new System.Collections.Generic.List<GameObject> { line };
-            HuaGanAI pole = SceneBuilder.Add<HuaGanAI>(Zone(b, "Pole", 22, 1, 1, 2));
+            HuaGanAI pole = SceneBuilder.Add<HuaGanAI>(SceneBuilder.Item(b.level, "Pole", 22, 1, 1, 2));
             pole.moveCube = SceneBuilder.Obj("PoleCube", b.level, 22, 1, 0);
             pole.endCueb = SceneBuilder.Obj("PoleEnd", b.level, 22, 9, 0);
             SceneBuilder.Box(SceneBuilder.Obj("Ledge", b.level, 24, 6.5f, 0), 6, 1, false);
@@ -127,11 +121,11 @@ public class ModeTests : TestBase
         {
             GameObject vines = SceneBuilder.Obj("Vines", b.level);
             TengWanController tw = SceneBuilder.Add<TengWanController>(vines);
-            GameObject vine = Zone(b, "Vine", 5, 6, 0.5f, 2, vines);
+            GameObject vine = SceneBuilder.Item(vines, "Vine", 5, 6, 0.5f, 2);
             SceneBuilder.Add<TengWanItem>(vine);
             tw.m_tengwanGameObjects = new[] { vine };
             GameObject rings = SceneBuilder.Obj("Rings", b.level);
-            SceneBuilder.Add<DiaohuanController>(rings).m_diaohuanGameobj = new[] { Zone(b, "Ring", 9, 7, 1, 1, rings) };
+            SceneBuilder.Add<DiaohuanController>(rings).m_diaohuanGameobj = new[] { SceneBuilder.Item(rings, "Ring", 9, 7, 1, 1) };
             ItemSceneController isc = b.level.GetComponent<ItemSceneController>();
             isc.tengwanParent = vines; isc.DiaohuanParent = rings;
         });
@@ -166,7 +160,7 @@ public class ModeTests : TestBase
             SceneBuilder.Box(ball, 6, 5.5f, true);
             SceneBuilder.Add<Rigidbody>(ball);
             SceneBuilder.Add<PlayerBall>(ball);
-            PushBallControl push = SceneBuilder.Add<PushBallControl>(Zone(b, "Push", 1.5f, 1, 0.5f, 2));
+            PushBallControl push = SceneBuilder.Add<PushBallControl>(SceneBuilder.Item(b.level, "Push", 1.5f, 1, 0.5f, 2));
             push.ball = ball; push.power = new Vector3(400, 0, 0);
             GameObject e = SceneBuilder.Obj("Enemy", b.level, 16, 0.51f, 0);
             e.tag = "Enemy";
@@ -196,7 +190,7 @@ public class ModeTests : TestBase
     [Fact]
     public void JumpThroughAStopSlopeGivesControlBackOnLanding()
     {
-        Level(b => SceneBuilder.Add<HuaPoControl>(Zone(b, "HuaPo", 5, 4.5f, 1, 1, SceneBuilder.Obj("Slope", b.level))).isStop = true);
+        Level(b => SceneBuilder.Add<HuaPoControl>(SceneBuilder.Item(SceneBuilder.Obj("Slope", b.level), "HuaPo", 5, 4.5f, 1, 1)).isStop = true);
         Axis(1);
         Run(0.3f);
         Press(KeyCode.Space);

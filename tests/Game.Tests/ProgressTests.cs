@@ -18,7 +18,7 @@ public class ProgressTests : TestBase
     // hero walks into it.
     static void Coins(SceneBuilder b, bool end)
     {
-        for (int i = 0; i < 2; i++) SceneBuilder.Add<GoldAI2>(SceneBuilder.Box(SceneBuilder.Obj("Coin" + i, b.level, 10 + i, 1), 0.6f, 0.6f, true).gameObject);
+        for (int i = 0; i < 2; i++) SceneBuilder.Add<GoldAI2>(SceneBuilder.Item(b.level, "Coin" + i, 10 + i, 1, 0.6f, 0.6f));
         if (end) b.root.GetComponent<GameingController>().m_passLevelPoint = SceneBuilder.Obj("End", b.root, 20, 1).transform;
     }
 

@@ -7,12 +7,6 @@ public class TrapTests : TestBase
 {
     float Hp { get { return Run_.bearCurHP; } }
 
-    static GameObject Trap(SceneBuilder b, string name, float x, float y, float w, float h)
-    {
-        GameObject go = SceneBuilder.Obj(name, b.level, x, y, 0);
-        SceneBuilder.Box(go, w, h, true);
-        return go;
-    }
 
     void Place(float x, float y = 1.01f) { s.hero.transform.position = new Vector3(x, y, 0); }
 
@@ -22,7 +16,7 @@ public class TrapTests : TestBase
     {
         Level(b =>
         {
-            GameObject axe = Trap(b, "Axe", 6, 1, 1, 2);
+            GameObject axe = SceneBuilder.Item(b.level, "Axe", 6, 1, 1, 2);
             AxeControl a = SceneBuilder.Add<AxeControl>(axe);
             a.m_animator = SceneBuilder.Add<Animator>(axe);
             a.m_anim = SceneBuilder.Add<Animation>(SceneBuilder.Obj("AxeDie", axe));
@@ -51,7 +45,7 @@ public class TrapTests : TestBase
             SceneBuilder.Add<ParticleSystem>(fx);
             foreach (float x in new float[] { 6, 30 })
             {
-                GameObject go = Trap(b, "Bomb" + x, x, 0.5f, 1, 1);
+                GameObject go = SceneBuilder.Item(b.level, "Bomb" + x, x, 0.5f, 1, 1);
                 BoomControl bomb = SceneBuilder.Add<BoomControl>(go);
                 bomb.animation = SceneBuilder.Add<Animation>(go);
                 bomb.centerPosition = go.transform;
@@ -111,9 +105,7 @@ public class TrapTests : TestBase
             FireBossControl boss = SceneBuilder.Add<FireBossControl>(go);
             boss.m_particle = go.GetComponent<ParticleSystem>(); boss.m_boxCollider = go.GetComponent<BoxCollider>();
             boss.bv = SceneBuilder.Add<Boss2View>(go);
-            GameObject sw = Trap(b, "Switch", 30, 0.1f, 1, 0.4f);
-            Lock1Control l = SceneBuilder.Add<Lock1Control>(sw);
-            l.item = SceneBuilder.Obj("SwitchTop", sw, 30, 0.2f).transform;
+            Lock1Control l = SceneBuilder.FloorSwitch(b.level, 30);
             l.target = new[] { go };
             go = Jet(SceneBuilder.Obj("PoisonGroup", b.level, 22, 1, 0), "Poison", 22);
             PoisonControl p = SceneBuilder.Add<PoisonControl>(go);
@@ -146,8 +138,8 @@ public class TrapTests : TestBase
     {
         Level(b =>
         {
-            SceneBuilder.Add<ThornControl>(Trap(b, "Thorn", 6, 0.5f, 1, 1));
-            SceneBuilder.Add<ThornControl>(Trap(b, "Thorn2", 10, 0.5f, 1, 1)).isContinue = true;
+            SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn", 6, 0.5f, 1, 1));
+            SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn2", 10, 0.5f, 1, 1)).isContinue = true;
             GameObject pit = SceneBuilder.Obj("Pit", b.level, 14, 0, 0);
             Sunkens sk = SceneBuilder.Add<Sunkens>(pit);
             sk.m_thorn = SceneBuilder.Obj("PitThorn", pit, 14, -1, 0);
@@ -176,7 +168,7 @@ public class TrapTests : TestBase
     {
         Level(b =>
         {
-            GameObject go = Trap(b, "Group", 6, 2, 1, 4);
+            GameObject go = SceneBuilder.Item(b.level, "Group", 6, 2, 1, 4);
             Thorn2Group g = SceneBuilder.Add<Thorn2Group>(go);
             g.type = Thorn2Group.Type.Reborn;
             g.item = SceneBuilder.Obj("Item", go, 6, 3).transform;
@@ -217,7 +209,7 @@ public class TrapTests : TestBase
         Level(b =>
         {
             Gaps(b);
-            SceneBuilder.Add<HoleControl>(Trap(b, "Hole", 10, -6, 4, 2));
+            SceneBuilder.Add<HoleControl>(SceneBuilder.Item(b.level, "Hole", 10, -6, 4, 2));
             GameObject box = SceneBuilder.Obj("Box", b.level, 10, 3, 0);
             box.tag = "Box1";
             SceneBuilder.Box(box, 1, 1, false);
@@ -245,9 +237,9 @@ public class TrapTests : TestBase
         Level(b =>
         {
             Gaps(b);
-            SceneBuilder.Add<SwampControl>(Trap(b, "Swamp", 23, -3, 6, 6));
-            StoneControl stone = SceneBuilder.Add<StoneControl>(Trap(b, "Stone", 32, 8, 1, 1));
-            SceneBuilder.Add<StoneDeathZoneControl>(Trap(b, "Zone", 32, 1, 4, 2)).m_stone = stone;
+            SceneBuilder.Add<SwampControl>(SceneBuilder.Item(b.level, "Swamp", 23, -3, 6, 6));
+            StoneControl stone = SceneBuilder.Add<StoneControl>(SceneBuilder.Item(b.level, "Stone", 32, 8, 1, 1));
+            SceneBuilder.Add<StoneDeathZoneControl>(SceneBuilder.Item(b.level, "Zone", 32, 1, 4, 2)).m_stone = stone;
         });
         Place(17);
         s.touch.m_joystick.axisX.axisValue = 1;

@@ -74,9 +74,7 @@ public class UiTests : TestBase
             GameObject futai = SceneBuilder.Obj("Futai", b.level);
             SceneBuilder.Add<CreateFutai>(futai);
             for (int i = 0; i < 4; i++) SceneBuilder.Obj("futai" + i, futai, 40 + 10 * i, 3);
-            GameObject thorn = SceneBuilder.Obj("Thorn", b.level, 3, 1);
-            SceneBuilder.Box(thorn, 1, 1, true);
-            SceneBuilder.Add<ThornControl>(thorn).isContinue = true;
+            SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn", 3, 1, 1, 1)).isContinue = true;
         });
         GameingUIController ui = s.gameUI;
         Assert.False(ui.m_sorce.gameObject.activeSelf);
