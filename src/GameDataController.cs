@@ -48,17 +48,14 @@ public class GameDataController : MonoBehaviour
 
     public void showReward(int[] types, int[] nums, bool isShow)
     {
+        string text = string.Empty;
         for (int i = 0; i < types.Length; i++)
         {
             RwardWithTypeID(types[i], nums[i], false);
+            text += (i > 0 ? "  " : "") + RewardName(types[i]) + " X" + nums[i];
         }
         if (isShow)
         {
-            string text = string.Empty;
-            for (int i = 0; i < types.Length; i++)
-            {
-                text += (i > 0 ? "  " : "") + RewardName(types[i]) + " X" + nums[i];
-            }
             ShowRewardPanel(text);
         }
     }

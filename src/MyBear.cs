@@ -37,7 +37,6 @@ public class MyBear : MyActor
 	public int jumpCountMax = 1;
 	public float gravity = 65f;
 	public int attack = 1;
-	public float attackDis = 2.5f;
 	public Vector2 attPower = new Vector2(6f, 12f);
 	public float attackTime = 0.3f;
 	public string attackClip = "Attack";
@@ -438,6 +437,8 @@ public class MyBear : MyActor
 		}
 		m_attackTimer = attackTime;
 		PlayAnim(attackClip);
+		// The reach is the designer constant that the grass reads too
+		float attackDis = BearMainController.s_bearMainController.ConstantValueControllerMemory.attackDis;
 		RaiseAtcEvent(attack, attackDis, attPower, true);
 		if (ItemSceneController.Instance != null)
 		{
