@@ -41,7 +41,7 @@ namespace DG.Tweening
 
         static List<Tween> Find(object targetOrId)
         {
-            return s_tweens.FindAll(t => !t.done && t.parent == null && t.target != null && t.target.Equals(targetOrId));
+            return s_tweens.FindAll(t => !t.done && t.parent == null && t.target is object && t.target.Equals(targetOrId));
         }
 
         // Every new tween joins the list; the runner is made on first use and again after it was destroyed.

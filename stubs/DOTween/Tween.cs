@@ -6,8 +6,7 @@ namespace DG.Tweening
 {
     public abstract class Tween
     {
-        internal object target;
-        internal UnityEngine.Object unityTarget;
+        internal UnityEngine.Object target;
         internal Sequence parent;
         internal float delay, delayElapsed;
         internal Ease ease = Ease.OutQuad;
@@ -20,7 +19,7 @@ namespace DG.Tweening
             if (done) return true;
             if (paused) { dt = 0; return false; }
             // A tween whose target was destroyed stops silently.
-            if (unityTarget is object && unityTarget == null) { done = true; return false; }
+            if (target is object && target == null) { done = true; return false; }
             if (delayElapsed < delay)
             {
                 delayElapsed += dt;
@@ -56,7 +55,7 @@ namespace DG.Tweening
 
         internal Tweener(UnityEngine.Object target, float duration)
         {
-            this.target = unityTarget = target;
+            this.target = target;
             this.duration = duration;
         }
 

@@ -26,39 +26,30 @@ public class SkeletonAnimation : SkeletonRenderer
 {
     public bool loop;
     public Spine.AnimationState state;
-    // For tests: what plays and for how long.
+    public string AnimationName { get; set; }
     public bool isPlaying;
-    public string playingName;
-    public float playTime;
-    string m_animationName;
-
-    public string AnimationName
-    {
-        get { return m_animationName; }
-        set { m_animationName = value; }
-    }
+    float m_playTime;
 
     // As in spine-unity, Reset makes a new state (earlier handlers drop off) and starts AnimationName.
     public override void Reset()
     {
         base.Reset();
         state = new Spine.AnimationState();
-        isPlaying = !string.IsNullOrEmpty(m_animationName);
-        playingName = m_animationName;
-        playTime = 0;
+        isPlaying = !string.IsNullOrEmpty(AnimationName);
+        m_playTime = 0;
     }
 
     void Update()
     {
         if (!isPlaying) return;
-        playTime += Time.deltaTime;
+        m_playTime += Time.deltaTime;
         float length = skeletonDataAsset != null && skeletonDataAsset.duration != null && skeletonDataAsset.duration.Length > 0 ? skeletonDataAsset.duration[0] : 1f;
         if (loop)
         {
-            if (playTime >= length) playTime -= length;
+            if (m_playTime >= length) m_playTime -= length;
             return;
         }
-        if (playTime < length) return;
+        if (m_playTime < length) return;
         isPlaying = false;
         state.RaiseEnd(0);
     }
