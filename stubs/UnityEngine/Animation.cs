@@ -4,9 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
-	// length (1 s unless set) and wrapMode are settable here: the host gives clips their length.
+	// length (1 s unless set) is settable here: the host gives clips their length.
 	[Serializable]
 	public sealed class AnimationState
 	{
@@ -14,12 +12,11 @@ namespace UnityEngine
 		public float speed { get; set; } = 1f;
 		public float length { get; set; } = 1f;
 		public float time { get; set; }
-		public WrapMode wrapMode { get; set; }
 		public bool enabled { get; set; }
 	}
 
 	// Clips are states by name, made on first use (1 s long); a playing state ends once its
-	// length over its speed has passed in game time, unless it loops.
+	// length over its speed has passed in game time.
 	public sealed class Animation : Behaviour
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
@@ -54,7 +51,6 @@ namespace UnityEngine
 			s.enabled = true;
 		}
 		public void Stop() { foreach (AnimationState s in m_states) { s.enabled = false; s.time = 0f; } }
-		public void Stop(string name) { AnimationState s = State(name); s.enabled = false; s.time = 0f; }
 
 		internal void Advance(float dt)
 		{
@@ -63,7 +59,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += dt * s.speed;
-				if (s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.wrapMode != WrapMode.ClampForever && (s.time >= s.length || s.time < 0f))
+				if (s.time >= s.length || s.time < 0f)
 				{
 					s.enabled = false;
 					s.time = 0f;
@@ -81,8 +77,6 @@ namespace UnityEngine
 		T Get<T>(string name) { object v; return m_params.TryGetValue(name, out v) && v is T ? (T)v : default(T); }
 		public void SetBool(string name, bool value) { m_params[name] = value; }
 		public bool GetBool(string name) { return Get<bool>(name); }
-		public void SetFloat(string name, float value) { m_params[name] = value; }
-		public float GetFloat(string name) { return Get<float>(name); }
 	}
 
 	public sealed class ParticleSystem : Component

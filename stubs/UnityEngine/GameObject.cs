@@ -59,8 +59,7 @@ namespace UnityEngine
 			if (type == typeof(Transform)) return m_transform;
 			if (type == typeof(RectTransform)) { MakeRect(); return m_transform; }
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (req != null && IsNull(GetComponent(req))) AddComponent(req);
+				if (IsNull(GetComponent(r.m_Type0))) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = this;
 			m_components.Add(c);
@@ -188,9 +187,6 @@ namespace UnityEngine
 		{
 			EngineHost.s_invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.time + time });
 		}
-		public void CancelInvoke() { EngineHost.s_invokes.RemoveAll(i => ReferenceEquals(i.target, this)); }
 		public void CancelInvoke(string methodName) { EngineHost.s_invokes.RemoveAll(i => ReferenceEquals(i.target, this) && i.method == methodName); }
-		public bool IsInvoking() { return EngineHost.s_invokes.Exists(i => ReferenceEquals(i.target, this)); }
-		public bool IsInvoking(string methodName) { return EngineHost.s_invokes.Exists(i => ReferenceEquals(i.target, this) && i.method == methodName); }
 	}
 }

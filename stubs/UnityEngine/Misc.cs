@@ -63,7 +63,6 @@ namespace UnityEngine
 
 	public abstract class PropertyAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : PropertyAttribute
 	{
@@ -74,23 +73,15 @@ namespace UnityEngine
 	public sealed class SpaceAttribute : PropertyAttribute
 	{
 		public readonly float height;
-		public SpaceAttribute() : this(8f) { }
 		public SpaceAttribute(float height) { this.height = height; }
 	}
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class HeaderAttribute : PropertyAttribute
-	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
-	// AddComponent adds the named components first when missing.
+
+	// AddComponent adds the named component first when missing.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 	}
 
 	public class TextAsset : Object

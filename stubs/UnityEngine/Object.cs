@@ -59,8 +59,8 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
 
 		// Copies a GameObject with its children and components, or a component's GameObject
-		// (returning the matching component). Fields are copied as Unity serializes them (public or
-		// [SerializeField]; arrays, lists and [Serializable] classes by value); references into the
+		// (returning the matching component). Fields are copied as Unity serializes them (public
+		// ones; arrays, lists and [Serializable] classes by value); references into the
 		// copied hierarchy point to the copies.
 		static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
@@ -111,7 +111,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
-					if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
+					if (!engine && !f.IsPublic) continue;
 					object v;
 					if (TryCopy(f.GetValue(src), map, depth, out v)) f.SetValue(dst, v);
 				}
