@@ -12,6 +12,12 @@ public class FlowersItem : Sceneitem {
 		tag = "Scene_Grass";
 		MyActor.atcEvent+=UnderAttackByBear;
 	}
+
+	private void OnDestroy()
+	{
+		// A flower destroyed with its level no longer answers attacks.
+		MyActor.atcEvent-=UnderAttackByBear;
+	}
 	
 	public override void UnderAttackByBear(int atkNum,float dis, Vector2 attPower,bool isDir)
 	{

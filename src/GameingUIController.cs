@@ -294,7 +294,7 @@ public class GameingUIController : MonoBehaviour
         InitTargetInfo();
         UpdateIconInfo();
         // The HP bar is set up only once for each instance of this controller, even if IniUI runs
-        // again.
+        // again; the hearts are redrawn for each run.
         if (!isRefrashHpUi)
         {
             if (hpUiContr == null)
@@ -304,6 +304,7 @@ public class GameingUIController : MonoBehaviour
             hpUiContr.Init();
             isRefrashHpUi = true;
         }
+        UpdateHp();
 
         m_hitCollectItemShowUIController = GetComponent<HitCollectItemShowUIController>();
         m_hitCollectItemShowUIController.Initlization(this);
@@ -859,6 +860,11 @@ public class GameingUIController : MonoBehaviour
 
     private void InitTargetInfo()
     {
+        // A new run's challenge stars are hidden until their goal is reached.
+        for (int i = 0; i < tianzhanTitlStarSkeAnim.Length; i++)
+        {
+            tianzhanTitlStarSkeAnim[i].GetComponent<TianzhanStarShowItem>().Start();
+        }
     }
 
     //相应第一次点击弹出targetTipPanel
@@ -987,6 +993,7 @@ public class GameingUIController : MonoBehaviour
 
         m_succeedPanel.SetActive(true);
         isRechedNum = 0;
+        timerNum = 0;
         // runState starts at -1 so that the first finished count brings it to 0.
         runState = -1;
         SetSucceedPanelState(SucceedState.Start);

@@ -33,8 +33,6 @@ public class Lift2Controller : OrganBase
 	{
 		//一定要取消监听  否则切换场景之时 会存在调用空方法的错误
 		GameingController.delegateIniSceneObjectEvent -= Initlization;
-		
-		liftBox=null;
 	}
 	
 	/// <summary>

@@ -10,14 +10,16 @@ public class TianzhanStarShowItem : MonoBehaviour
 	MeshRenderer meshRendr;
 
 	/// <summary>
-	/// The renderer stays hidden until RechedAnim runs.
+	/// The renderer stays hidden until RechedAnim runs. GameingUIController runs it again at each
+	/// level start.
 	/// </summary>
-	void Start() {
+	public void Start() {
 		sklAnim = GetComponent<SkeletonAnimation>();
 		meshRendr = GetComponent<MeshRenderer>();
 		timer = 0;
 		duartion = 0;
 		alreadyRun = false;
+		isReched = false;
 		if (meshRendr != null) {
 			meshRendr.enabled = false;
 		}

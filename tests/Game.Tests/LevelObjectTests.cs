@@ -74,8 +74,8 @@ public class LevelObjectTests : TestBase
         Assert.NotEqual(fx, fire.position.x);
     }
 
-    // 23: the falling lift drops when stood on and comes back; the wheel's seat carries the hero
-    // and the pet round.
+    // 23: the falling lift, hidden and shown again (by the item scene's distance), drops when
+    // stood on and comes back; the wheel's seat carries the hero and the pet round.
     [Fact]
     public void FallingLiftAndWheelSeat()
     {
@@ -91,6 +91,8 @@ public class LevelObjectTests : TestBase
             SceneBuilder.Add<Lift3ItemControl>(seat);
         });
         Transform drop = SceneBuilder.Find("Drop").transform;
+        drop.gameObject.SetActive(false);
+        drop.gameObject.SetActive(true);
         Put(s.hero, 6, 3.5f);
         Run(0.4f);
         Assert.Equal(2, drop.position.y);
@@ -117,8 +119,8 @@ public class LevelObjectTests : TestBase
         return n;
     }
 
-    // 27: one blow in reach breaks the grass, the flower and the jar; grass and flower drop coins,
-    // the jar its blood bottle (a heart back).
+    // 27: after a retry, one blow in reach breaks the grass, the flower and the jar; grass and
+    // flower drop coins (the last run's flower none), the jar its blood bottle (a heart back).
     [Fact]
     public void AttackBreaksGrassFlowerAndJarAndTheirLootDrops()
     {
@@ -135,6 +137,9 @@ public class LevelObjectTests : TestBase
             flower.brokenEffect = SceneBuilder.Add<ParticleSystem>(SceneBuilder.Obj("FlowerEffect", f));
             SceneBuilder.Add<JarItem>(SceneBuilder.Item(b.level, "Jar", 1, 0.5f, 1, 1)).m_hp = 1;
         });
+        s.gameUI.playAgain();
+        Run(0.1f);
+        s.Play();
         Run_.bearCurHP = 100;
         GrassItem grassItem = SceneBuilder.Find("Grass").GetComponent<GrassItem>();
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);

@@ -22,9 +22,9 @@ public class ProgressTests : TestBase
         if (end) b.root.GetComponent<GameingController>().m_passLevelPoint = SceneBuilder.Obj("End", b.root, 20, 1).transform;
     }
 
-    void Win(int guan = 0)
+    void Win(int guan = 0, Action<SceneBuilder> more = null)
     {
-        s = StartAt(0, guan, b => Coins(b, true));
+        s = StartAt(0, guan, b => { Coins(b, true); if (more != null) more(b); });
         s.touch.m_joystick.axisX.axisValue = 1;
         RunUntil(() => ProcessController.curUiState == ProcessController.UiState.Succeed);
         s.touch.m_joystick.axisX.axisValue = 0;
@@ -85,11 +85,13 @@ public class ProgressTests : TestBase
         }
     }
 
+    // With a third coin: level 0-1 starts with its stars hidden, and they play again as its goals
+    // (150 points, 3 coins) are reached; its win counts the score up from 0 again.
     [Fact]
     public void ContinueAfterWinStartsNextLevel()
     {
-        Win();
-        Run(1.6f);
+        Win(0, b => SceneBuilder.Add<GoldAI2>(SceneBuilder.Item(b.level, "Coin2", 12, 1, 0.6f, 0.6f)));
+        Run(3f);
         s.gameUI.ContinueNextLevelButtonClick();
         s.Play();
         Assert.Equal(1, GameBean.guanIndex);
@@ -98,7 +100,16 @@ public class ProgressTests : TestBase
         Assert.False(s.gameUI.m_succeedPanel.activeSelf);
         Assert.Equal(ProcessController.UiState.Gaming, ProcessController.curUiState);
         Assert.InRange(s.hero.transform.position.x, -0.5f, 0.5f);
-        Assert.Equal(2, BearMainController.s_bearMainController.InitObjParent.GetComponentsInChildren<GoldAI2>().Length);
+        Assert.Equal(3, BearMainController.s_bearMainController.InitObjParent.GetComponentsInChildren<GoldAI2>().Length);
+        GameObject[] stars = s.gameUI.tianzhanTitlStarSkeAnim;
+        Assert.All(stars, star => Assert.False(star.GetComponent<MeshRenderer>().enabled));
+
+        s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => ProcessController.curUiState == ProcessController.UiState.Succeed);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        Assert.True(stars[1].GetComponent<MeshRenderer>().enabled && stars[2].GetComponent<MeshRenderer>().enabled);
+        Run(2f);
+        Assert.InRange(int.Parse(s.gameUI.succeedDesc[4].text), 1, 149);
     }
 
     [Fact]

@@ -30,7 +30,8 @@ public class StartTests : TestBase
         Assert.True(s.hero.transform.position.x > 0.5f);
     }
 
-    // Job 6: chapter 0 level 1 has a 60 s limit (the save names it)
+    // Job 6: chapter 0 level 1 has a 60 s limit (the save names it); two thorns on the way take
+    // the fifth heart, which the retry gives back.
     [Fact]
     public void TimeUpShowsGameOverThenRetryThenLevelList()
     {
@@ -39,12 +40,18 @@ public class StartTests : TestBase
         save.LoadLocalBean();
         GameBean.guanIndex = 1;
         save.SaveLocalBean();
-        Level(b => b.root.GetComponent<LoadingUiController>().m_panel.SetActive(false));
+        Level(b =>
+        {
+            b.root.GetComponent<LoadingUiController>().m_panel.SetActive(false);
+            for (int i = 0; i < 2; i++) SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn" + i, 3 + 2 * i, 0.5f, 0.6f, 1));
+        });
         GameingUIController ui = s.gameUI;
+        BearHpUIController hearts = ui.bearHpObj.GetComponent<BearHpUIController>();
         GameObject level = SceneBuilder.Find("Level");
         Assert.Equal("60", ui.m_shoutDown.text);
         s.touch.m_joystick.axisX.axisValue = 1;
         Run(1);
+        Assert.Same(hearts.m_emptyHeart, hearts.m_hearts[4].sprite);
         s.touch.m_joystick.axisX.axisValue = 0;
         SceneBuilder.Run(44, 0.1f);
         Assert.Equal("15", ui.m_shoutDown.text);
@@ -66,6 +73,7 @@ public class StartTests : TestBase
         Assert.Equal(ProcessController.UiState.Gaming, ProcessController.curUiState);
         Assert.Equal(MyBear.ActionState.CG, s.hero.state);
         Assert.Equal(0f, s.hero.transform.position.x);
+        Assert.Same(hearts.m_fullHeart, hearts.m_hearts[4].sprite);
         s.Play();
         Assert.Equal("60", ui.m_shoutDown.text);
         SceneBuilder.Run(60.6f, 0.1f);
