@@ -196,12 +196,12 @@ public class SceneBuilder
         return s;
     }
 
-    // A pooled coin (GoldAI2), as the pool's "Gold" prefab.
+    // A pooled coin (GoldAI2), as the pool's "Gold" prefab: GoldAI2 does its own falling.
     static GameObject Coin()
     {
         GameObject g = EngineHost.Prefab(new GameObject("Gold"));
         g.tag = "Scene_AddScore";
-        Add<Rigidbody>(g);
+        Add<Rigidbody>(g).isKinematic = true;
         Box(g, 0.6f, 0.6f, true);
         Add<GoldAI2>(g);
         return g;

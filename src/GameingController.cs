@@ -190,12 +190,17 @@ public class GameingController : MonoBehaviour
         }
         if (tag == "Scene_Jar")
         {
-            // 血瓶: one heart back, up to full HP
-            GameingCacheData data = GameingCacheController.Instance.gameDataMemory;
-            data.bearCurHP = Mathf.Min(data.bearMaxHP, data.bearCurHP + GameData.DATA_Gamebase.hpBase);
-            GameingUIController.Instance.UpdateHp();
-            GameingUIController.Instance.PlayAddHPEffect(GameData.DATA_Gamebase.hpBase);
+            AddBlood();
         }
+    }
+
+    //血瓶 (and the 加血 item): one heart back, up to full HP
+    public void AddBlood()
+    {
+        GameingCacheData data = GameingCacheController.Instance.gameDataMemory;
+        data.bearCurHP = Mathf.Min(data.bearMaxHP, data.bearCurHP + GameData.DATA_Gamebase.hpBase);
+        GameingUIController.Instance.UpdateHp();
+        GameingUIController.Instance.PlayAddHPEffect(GameData.DATA_Gamebase.hpBase);
     }
 
     //关卡结束：倒计时停止，熊不再受控

@@ -69,8 +69,10 @@ public class HoleControl : MonoBehaviour {
 					{
 						cam.target = player.transform;
 					}
-					// Sets isSuper on the player after moving it back.
+					// Sets isSuper on the player after moving it back; it survived, so a later death
+					// is not the pit's.
 					player.isSuper = true;
+					player.dieType = 0;
 					player.DropBox();
 				}
 			}

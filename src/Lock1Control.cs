@@ -37,6 +37,7 @@ public class Lock1Control : OrganBase
 	
 	public void Awake()
 	{
+		countdownTime = countdownTimeMax;
 		if(isLook)
 		{
 			cam = BearMainController.s_bearMainController.GameingControllerMemory.CameraControllerMemory;

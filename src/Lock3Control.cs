@@ -37,6 +37,7 @@ public class Lock3Control : OrganBase
 	public void Awake()
 	{	
 		base.tag = "Organ";
+		countdownTime = countdownTimeMax;
 		if(isLook)
 		{
 			cam = BearMainController.s_bearMainController.GameingControllerMemory.CameraControllerMemory;

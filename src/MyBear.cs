@@ -526,6 +526,7 @@ public class MyBear : MyActor
 		m_velocity = velocity2 = velocity3 = Vector2.zero;
 		mapType = MapType.Normal;
 		isHua = isJump = isJumpBed = isPushStone = isPushStoneZone = isClimb = isSuper = false;
+		isSupperProp = isSupperProp2 = isReleseing = false;
 		isScriptControl = m_jumpButtonDown = false;
 		scriptState = 0;
 		jumpCount = 0;

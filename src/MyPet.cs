@@ -424,6 +424,7 @@ public class MyPet : MonoBehaviour
         {
             GameingController.Instance.CameraControllerMemory.m_bearEffectPlay.petSkill[i].gameObject.SetActive(false);
         }
+        GameingController.Instance.PlayerControllerMemory.isReleseing = true;
     }
 
     /// <summary>
@@ -431,6 +432,7 @@ public class MyPet : MonoBehaviour
     /// </summary>
     public virtual void ReleseSkillEnd()
     {
+        GameingController.Instance.PlayerControllerMemory.isReleseing = false;
         MyTools.SetPetLayerMask(TagLayerManager.Layer_Pet);
 
         MyTools.SetPlayerLayerMask(TagLayerManager.Layer_Player);

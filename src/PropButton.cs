@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// In-level item button: uses one item of its kind, then cools down for m_coolDownTime.
-/// timer counts up to duartion (game time) while cooling down.
+/// timer counts up to duartion (game time) while cooling down; a timed item lasts as long.
 /// </summary>
 public class PropButton : MonoBehaviour
 {
@@ -37,6 +37,7 @@ public class PropButton : MonoBehaviour
         timer = 0;
         duartion = m_coolDownTime;
         SetHightLightState();
+        SetPropEffect(true);
     }
 
     void Update()
@@ -44,7 +45,21 @@ public class PropButton : MonoBehaviour
         if (timer < duartion)
         {
             timer += Time.deltaTime;
-            if (timer >= duartion) SetHightLightState();
+            if (timer < duartion) return;
+            SetHightLightState();
+            SetPropEffect(false);
+        }
+    }
+
+    // 0 无敌: the super prop; 1 加血: a heart back; 2 护盾: enemies can't hurt the hero.
+    private void SetPropEffect(bool isOn)
+    {
+        MyBear bear = GameingController.Instance.PlayerControllerMemory;
+        switch (shopItem.id)
+        {
+            case 0: bear.isSupperProp = isOn; break;
+            case 1: if (isOn) GameingController.Instance.AddBlood(); break;
+            case 2: bear.isSupperProp2 = isOn; break;
         }
     }
 

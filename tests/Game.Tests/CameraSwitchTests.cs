@@ -31,8 +31,9 @@ public class CameraSwitchTests : TestBase
         Input.SetKey(KeyCode.F, true); Run(0.04f); Input.SetKey(KeyCode.F, false); Run(0.3f);
     }
 
-    // A countdown floor switch with isLook: the camera shows the door opening, comes back to the
-    // hero; when the hero has left and the countdown ends, it shows the door closing.
+    // A countdown floor switch (2 s) with isLook: the camera waits 0.2 s, moves 0.5 s, shows the
+    // door opening for 0.5 s and comes back in 0.5 s, as the look point says; when the hero has
+    // left and the countdown ends, it shows the door closing.
     [Fact]
     public void LookSwitchShowsTheDoorOpenAndClose()
     {
@@ -40,27 +41,33 @@ public class CameraSwitchTests : TestBase
         {
             Lock1Control l = SceneBuilder.FloorSwitch(b.level, 4);
             l.myType = Lock1Control.Type.Countdown;
+            l.countdownTimeMax = 2;
             l.isLook = true;
             l.target = new[] { Door(b, 40) };
             GameObject look = SceneBuilder.Obj("Look", b.level, 40, 3, 0);
             SceneBuilder.Obj("Marker", look, 40, 3, 0);
-            SceneBuilder.Add<LookOrganControl>(look);
+            LookOrganControl t = SceneBuilder.Add<LookOrganControl>(look);
+            t.waitPlayerTimeMax = 0.2f;
+            t.moveToOrganTimeMax = t.waitOrganTimeMax = t.moveBackPlayerTimeMax = 0.5f;
             l.showTarget = look.transform;
         });
         Assert.False(SceneBuilder.Find("Marker").activeSelf);
         WalkTo(4);
         RunUntil(() => BearCameraController.isCamLookOrgan, 1);
+        float start = Time.time;
         Assert.False(Open("Door"));
         RunUntil(() => Open("Door"), 3);
+        Assert.InRange(Time.time - start, 0.68f, 0.76f);
         Assert.InRange(s.cam.transform.position.x, 39, 41);
         RunUntil(() => !BearCameraController.isCamLookOrgan, 4);
+        Assert.InRange(Time.time - start, 1.68f, 1.76f);
         Assert.Same(s.hero.transform, s.cam.target);
         Assert.InRange(s.cam.transform.position.x, 3, 5);
 
         WalkTo(0);
-        Run(3.5f);
+        Run(1.5f);
         Assert.True(Open("Door"));
-        RunUntil(() => BearCameraController.isCamLookOrgan, 1.5f);
+        RunUntil(() => BearCameraController.isCamLookOrgan, 1);
         RunUntil(() => !Open("Door"), 3);
         Assert.InRange(s.cam.transform.position.x, 39, 41);
         RunUntil(() => !BearCameraController.isCamLookOrgan, 4);
@@ -92,7 +99,8 @@ public class CameraSwitchTests : TestBase
         Assert.False(SceneBuilder.Find("Close").activeSelf);
     }
 
-    // A countdown rotating lever opens its two-wing door; the door closes when the countdown ends.
+    // A countdown rotating lever opens its two-wing door; the door closes when the countdown (2 s)
+    // ends.
     [Fact]
     public void RotatingLeverOpensDoorUntilCountdownEnds()
     {
@@ -102,6 +110,7 @@ public class CameraSwitchTests : TestBase
             Lock3Control l = SceneBuilder.Add<Lock3Control>(lever);
             l.item = SceneBuilder.Obj("Handle", lever).transform;
             l.myType = Lock3Control.Type.Countdown;
+            l.countdownTimeMax = 2;
             GameObject door = SceneBuilder.Obj("Door2", b.level, 10, 1, 0);
             Door2Control d = SceneBuilder.Add<Door2Control>(door);
             GameObject left = SceneBuilder.Obj("Left", door, 9.5f, 1), right = SceneBuilder.Obj("Right", door, 10.5f, 1);
@@ -121,9 +130,9 @@ public class CameraSwitchTests : TestBase
         Run(0.3f);
         Assert.False(wing.enabled);
         Assert.False(SceneBuilder.Find("Right").GetComponent<HingeJoint>().useMotor);
-        Run(3);
+        Run(1.5f);
         Assert.False(wing.enabled);
-        RunUntil(() => wing.enabled, 2);
+        RunUntil(() => wing.enabled, 0.6f);
     }
 
     // The gate opens once the hero has killed every enemy it waits for.

@@ -111,16 +111,17 @@ public class LevelObjectTests : TestBase
         Assert.True(s.hero.transform.position.x > 22 && s.hero.transform.position.y > 4);
     }
 
-    static int Active(string name)
+    static System.Collections.Generic.List<Transform> Active(string name)
     {
-        int n = 0;
+        var list = new System.Collections.Generic.List<Transform>();
         foreach (Transform t in Object.FindObjectOfType<SpawnPoolManagerController>().GetComponentsInChildren<Transform>())
-            if (t.name.StartsWith(name)) n++;
-        return n;
+            if (t.name.StartsWith(name)) list.Add(t);
+        return list;
     }
 
     // 27: after a retry, one blow in reach breaks the grass, the flower and the jar; grass and
-    // flower drop coins (the last run's flower none), the jar its blood bottle (a heart back).
+    // flower drop coins (the last run's flower none) that land, the jar its blood bottle (a heart
+    // back).
     [Fact]
     public void AttackBreaksGrassFlowerAndJarAndTheirLootDrops()
     {
@@ -145,11 +146,12 @@ public class LevelObjectTests : TestBase
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
         Assert.False(grassItem.m_grass.activeSelf);
         Assert.True(grassItem.m_grassBroken.activeSelf);
-        Assert.Equal(6, Active("Gold"));
+        Assert.Equal(6, Active("Gold").Count);
         Assert.Equal(140, Run_.bearCurHP);
         Run(1);
         Assert.Null(SceneBuilder.Find("Flower"));
         Assert.Null(SceneBuilder.Find("Jar"));
+        Assert.All(Active("Gold"), coin => Assert.InRange(coin.position.y, 0.5f, 1.5f));
     }
 
     // 28: the coins pop out and land; walking over them scores them, the pool coin and the

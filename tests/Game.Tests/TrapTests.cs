@@ -202,7 +202,8 @@ public class TrapTests : TestBase
     }
 
     // (20) The hero falls in the pit, is hit once and comes back to the checkpoint alive with
-    // isSuper; a box falling in comes back to its place.
+    // isSuper; a box falling in comes back to its place. A later death on thorns revives him there,
+    // not at the checkpoint.
     [Fact]
     public void PitHurtsAndReturnsHeroAndBoxToTheirPlace()
     {
@@ -215,6 +216,7 @@ public class TrapTests : TestBase
             SceneBuilder.Box(box, 1, 1, false);
             SceneBuilder.Add<Rigidbody>(box);
             SceneBuilder.Add<BoxAI>(box);
+            SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorns", -4, 0.5f, 0.6f, 1)).isContinue = true;
         });
         Transform box = SceneBuilder.Find("Box").transform;
         RunUntil(() => box.position.y < -3, 3);
@@ -227,6 +229,14 @@ public class TrapTests : TestBase
         RunUntil(() => !s.gameUI.m_BossMaskImage.activeSelf, 2);
         Assert.True(Hp == 180 && s.hero.isSuper && s.hero.enabled && s.cam.target == s.hero.transform);
         Assert.True(s.hero.transform.position.x == 0 && s.hero.transform.position.y > 0);
+
+        Run(2);
+        s.touch.m_joystick.axisX.axisValue = -1;
+        RunUntil(() => s.gameUI.p_resurgence.activeSelf, 3);
+        s.touch.m_joystick.axisX.axisValue = 0;
+        s.gameUI.ClickResurgence();
+        Run(0.1f);
+        Assert.True(s.hero.transform.position.x < -3);
     }
 
     // (20) The swamp takes the hero's gravity and sinks him at its speed; jumping out gives it

@@ -4,7 +4,8 @@ using Xunit;
 
 public class UiTests : TestBase
 {
-    // New player: 2 of item 0, none of item 2; pet 0 skill lasts 5 s, cools down 30 s.
+    // New player: 2 of items 0 and 1, none of item 2; pet 0 skill lasts 5 s, cools down 30 s. Item 0
+    // (the super prop), item 2 (the shield) and the pet skill last their time; item 1 gives a heart.
     [Fact]
     public void ItemButtonUsesOneAndCoolsDownShopWhenNonePetSkillReleases()
     {
@@ -20,21 +21,31 @@ public class UiTests : TestBase
         Assert.Equal(1, GameBean.player_propNum[0]);
         Assert.Equal("1", pb.propNumText.text);
         Assert.Equal(pb.m_darkColor, pb.m_image.color);
+        Assert.True(s.hero.isSupperProp);
         Run(5.1f);
         Assert.Equal(pb.m_lightColor, pb.m_image.color);
+        Assert.False(s.hero.isSupperProp);
         s.touch.SelectSkill(prop0);
         Assert.Equal(0, GameBean.player_propNum[0]);
         Assert.False(CombatShop.Instance.m_shopPanel.activeSelf);
+        Run_.bearCurHP = 100;
+        s.touch.SelectSkill(s.touch.protbtnList[1]);
+        Assert.Equal(140, Run_.bearCurHP);
         s.touch.SelectSkill(s.touch.protbtnList[2]);
         Assert.True(CombatShop.Instance.m_shopPanel.activeSelf);
+        GameBean.player_propNum[2] = 1; // bought
+        s.touch.SelectSkill(s.touch.protbtnList[2]);
+        Assert.True(s.hero.isSupperProp2);
 
         PetButton pet = s.touch.petSkillBtn.GetComponent<PetButton>();
         GameObject effect = s.cam.m_bearEffectPlay.petSkill[0];
         s.touch.PetSkill();
         Assert.False(effect.activeSelf);
         Assert.Equal(pet.m_darkColor, pet.m_image.color);
+        Assert.True(s.hero.isReleseing);
         effect.SetActive(true);
         SceneBuilder.Run(29f, 0.1f);
+        Assert.False(s.hero.isReleseing || s.hero.isSupperProp2);
         s.touch.PetSkill(); // cooling down: not released again
         Assert.True(effect.activeSelf);
         Run(1.1f);
