@@ -75,7 +75,9 @@ public class UiTests : TestBase
         Assert.Same(s.gameUI.openSound, icon.sprite);
     }
 
-    // Event mode: four platforms at x 40..70 (y 3), steady thorns at x 3 that kill the hero.
+    // Event mode: four platforms a step (6, 2.5) apart from (8, 2), steady thorns at x 3 that kill
+    // the hero. Each new floor climbed counts and scores one, and the tower grows to keep two
+    // platforms above the highest one reached, where the revive puts the hero.
     [Fact]
     public void EventModeFloorsReviveOnPlatformUploadAndRank()
     {
@@ -84,7 +86,7 @@ public class UiTests : TestBase
         {
             GameObject futai = SceneBuilder.Obj("Futai", b.level);
             SceneBuilder.Add<CreateFutai>(futai);
-            for (int i = 0; i < 4; i++) SceneBuilder.Obj("futai" + i, futai, 40 + 10 * i, 3);
+            for (int i = 0; i < 4; i++) SceneBuilder.Box(SceneBuilder.Obj("futai" + i, futai, 8 + 6 * i, 2 + 2.5f * i), 3, 0.5f, false);
             SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn", 3, 1, 1, 1)).isContinue = true;
         });
         GameingUIController ui = s.gameUI;
@@ -92,23 +94,31 @@ public class UiTests : TestBase
         Assert.False(ui.m_gold.gameObject.activeSelf);
         Assert.True(ui.t_cengNum.gameObject.activeSelf);
         Assert.Equal("0", ui.t_cengNum.text);
-        ui.addScores(10);
-        ui.addScores(25);
-        Assert.Equal(35, ui.zbs_scores);
+        System.Collections.Generic.List<Transform> tower = CreateFutai.instance.itemList;
+        foreach (int i in new[] { 0, 1, 0, 2 })
+        {
+            s.hero.transform.position = tower[i].position + Vector3.up * 1.5f;
+            Run(0.3f);
+        }
+        Assert.Equal("3", ui.t_cengNum.text);
+        Assert.Equal(3, ui.zbs_scores);
+        Assert.Equal(5, tower.Count);
+        Assert.Equal(new Vector3(32, 12, 0), tower[4].position);
+        Assert.NotNull(tower[4].GetComponent<BoxCollider>());
 
-        s.touch.m_joystick.axisX.axisValue = 1;
+        s.hero.transform.position = new Vector3(3, 1.01f, 0);
         RunUntil(() => ui.p_resurgence_huodong.activeSelf);
-        s.touch.m_joystick.axisX.axisValue = 0;
         Assert.False(ui.p_resurgence.activeSelf);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("3", ui.t_scoresNum.text);
         ui.ClickResurgence();
         Assert.False(ui.p_resurgence_huodong.activeSelf);
         Assert.Equal(Run_.bearMaxHP, Run_.bearCurHP);
-        Assert.Equal(new Vector3(50, 4.5f, 0), s.hero.transform.position);
+        Assert.Equal(tower[2].position + Vector3.up * 1.5f, s.hero.transform.position);
 
         MySeverData.Instance().http_getNewScore("50", "other player");
         ui.GameOver();
-        Assert.Contains(35, MySeverData.s_scores);
+        Assert.Contains(3, MySeverData.s_scores);
         ui.openTiaozhanEnd();
         Assert.True(ui.p_tiaozhan.activeSelf);
         Assert.Equal("2", ui.t_mRank.text);
