@@ -11,7 +11,7 @@ public class HeroTests : TestBase
 
     void Walk(float axis, float seconds) { s.touch.m_joystick.axisX.axisValue = axis; Run(seconds); s.touch.m_joystick.axisX.axisValue = 0; }
 
-    static void Thorn(SceneBuilder b, string name, float x, bool steady = false)
+    internal static void Thorn(SceneBuilder b, string name, float x, bool steady = false)
     {
         SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, name, x, 0.5f, 0.6f, 1)).isContinue = steady;
     }

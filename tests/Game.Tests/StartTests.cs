@@ -43,7 +43,7 @@ public class StartTests : TestBase
         Level(b =>
         {
             b.root.GetComponent<LoadingUiController>().m_panel.SetActive(false);
-            for (int i = 0; i < 2; i++) SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorn" + i, 3 + 2 * i, 0.5f, 0.6f, 1));
+            for (int i = 0; i < 2; i++) HeroTests.Thorn(b, "Thorn" + i, 3 + 2 * i);
         });
         GameingUIController ui = s.gameUI;
         BearHpUIController hearts = ui.bearHpObj.GetComponent<BearHpUIController>();

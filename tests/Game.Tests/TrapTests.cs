@@ -216,7 +216,7 @@ public class TrapTests : TestBase
             SceneBuilder.Box(box, 1, 1, false);
             SceneBuilder.Add<Rigidbody>(box);
             SceneBuilder.Add<BoxAI>(box);
-            SceneBuilder.Add<ThornControl>(SceneBuilder.Item(b.level, "Thorns", -4, 0.5f, 0.6f, 1)).isContinue = true;
+            HeroTests.Thorn(b, "Thorns", -4, true);
         });
         Transform box = SceneBuilder.Find("Box").transform;
         RunUntil(() => box.position.y < -3, 3);
