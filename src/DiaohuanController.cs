@@ -21,8 +21,7 @@ public class DiaohuanController : MonoBehaviour
 		for (int i = 0; i < m_diaohuanGameobj.Length; i++)
 		{
 			m_diaoHuanBoxCollider[i]=  m_diaohuanGameobj[i].GetComponent<BoxCollider>();
-			// A missing collider only shows a prompt; its slot stays null and resetCollider would
-			// then fail on it.
+			// A missing collider only shows a prompt; its slot stays null and resetCollider skips it.
 			if(m_diaoHuanBoxCollider[i] == null)
 			{
 				BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("吊环数组空了！");
@@ -34,7 +33,10 @@ public class DiaohuanController : MonoBehaviour
 	{
 		for (int i = 0; i < m_diaoHuanBoxCollider.Length; i++)
 		{
-			m_diaoHuanBoxCollider[i].enabled = isopen;
+			if (m_diaoHuanBoxCollider[i] != null)
+			{
+				m_diaoHuanBoxCollider[i].enabled = isopen;
+			}
 		}
 	}
 }

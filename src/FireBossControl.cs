@@ -50,9 +50,9 @@ public class FireBossControl : OrganBase
 		// trigger; the player is hit each physics step.
 		if(waitTime>waitTimeMax)
 		{
-			waitTime=0;
 			if(other.tag=="Enemy")
 			{
+				waitTime=0;
 				other.GetComponent<MyEnemy>().fireAtt(m_attack);
 			}
 		}
@@ -75,14 +75,14 @@ public class FireBossControl : OrganBase
 		bv.attBoss=false;
 	}
 	/// <summary>
-	/// setPlay turns the jet off and setPause turns it on.
+	/// setPlay turns the jet on and setPause turns it off.
 	/// </summary>
 	public override void setPlay()
 	{
-		setDeactivation();
+		setActivation();
 	}
 	public override void setPause()
 	{
-		setActivation();
+		setDeactivation();
 	}
 }

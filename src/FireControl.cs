@@ -25,8 +25,7 @@ public class FireControl : OrganBase
 		}
         DataOrgan dataItem = GameData.getOrganData("fire_" + GameBean.zhangIndex + "_" + GameBean.guanIndex);
         m_attack = (int)(dataItem.att * GameData.DATA_Gamebase.hpBase);
-        // setActivation here stops fire, animation and collider; setDeactivation restarts fire and
-        // animation but does not re-enable the collider.
+        // setActivation here stops fire, animation and collider; setDeactivation restarts all three.
         setActivation();
         Sequence mSequence = DOTween.Sequence();
         mSequence.SetDelay(waitTime).OnComplete(playAction);
@@ -60,6 +59,7 @@ public class FireControl : OrganBase
 	{
 		m_particle.Play();
 		m_animation.Play();
+		m_boxCollider.enabled = true;
 	}
 	public override void setPlay()
 	{

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pit: drops the player, deals damage on the 30th frame inside it, then returns a surviving player
-/// to the checkpoint.
+/// Pit: drops the player, deals damage on the 30th frame inside it (or when the wait ends, if that
+/// comes first), then returns a surviving player to the checkpoint.
 /// </summary>
 public class HoleControl : MonoBehaviour {
 
@@ -45,8 +45,8 @@ public class HoleControl : MonoBehaviour {
 			waitTime += Time.deltaTime;
 			count ++;
 			player.transform.Translate(Vector3.down * Time.deltaTime * 20);
-			// Counts frames, not time, so when the hit lands depends on frame rate.
-			if(count == 30)
+			// Counts frames, not time; below 30 frames a second the hit lands as the wait ends.
+			if(count == 30 || (count < 30 && waitTime >= waitTimeMax))
 			{
 				GameingController.Instance.PlayerControllerMemory.dieType = 1;
 				player.UnderAttack(att);

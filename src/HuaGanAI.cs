@@ -24,10 +24,9 @@ public class HuaGanAI : MonoBehaviour
         if (isMove == true)
         {
             moveSpeed += addSpeed;
-            // Lerp always starts from this trigger's own position, not the cube's current one, so
-            // the cube lands at a fraction of the way from the start; as moveSpeed grows the
-            // fraction reaches 1 and the cube sits on endPos.
-            moveCube.transform.position = Vector3.Lerp(transform.position, endPos, Time.deltaTime * moveSpeed * addSpeed);
+            // The cube closes a growing fraction of what is left each frame, from where the player
+            // entered; as moveSpeed grows the fraction reaches 1 and the cube sits on endPos.
+            moveCube.transform.position = Vector3.Lerp(moveCube.transform.position, endPos, Time.deltaTime * moveSpeed * addSpeed);
             // Within 0.5 units of the end the player is handed back to the shared parent, and
             // moveSpeed is reset to 10 so the next ride starts slow again.
             if (Vector3.Distance(moveCube.transform.position, endCueb.transform.position) < 0.5f)

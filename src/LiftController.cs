@@ -175,8 +175,8 @@ public class LiftController : OrganBase
 
 	public override void setDeactivation()
 	{
-		// Only pauses the tween, so activating again starts a fresh moveToA rather than resuming.
-		DG.Tweening.DOTween.Pause (transform);
+		// Kills the tween, so activating again starts a fresh moveToA rather than resuming.
+		DG.Tweening.DOTween.Kill (transform);
 		isActivationLift = false;
 		if (handL != null)
 		{

@@ -46,6 +46,8 @@ public class Lock1Control : OrganBase
 
     public void Update()
     {
+        // An object destroyed while on the switch never leaves its trigger.
+        temp.RemoveAll(o => o == null);
         switch (myType)
         {
             case Type.Normal:

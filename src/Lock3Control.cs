@@ -166,6 +166,8 @@ public class Lock3Control : OrganBase
 	    {
 	        a();
 	    }
+	    // The lever is active whichever call reached the targets; the countdown clears it.
+	    isActivation = true;
 	}
 	
 	public override void deactivation()
@@ -187,9 +189,6 @@ public class Lock3Control : OrganBase
 			OrganBase b = target[i].GetComponent<OrganBase>();
 			b.setActivation();
 		}
-	   
-	    // isActivation is set only here; de never clears it.
-	    isActivation = true;
 	}
 
 	private void de()

@@ -114,10 +114,12 @@ public class PlayerBall : MonoBehaviour
 		// Player inherits the ball's velocity, with x capped at plus or minus 10.
 		if (rigidbody.velocity.x  < -10f)
 		{
+			player.velocity2 = rigidbody.velocity;
 			player.velocity2.x = -10f;
 		}
 		else if (rigidbody.velocity.x > 10f)
 		{
+			player.velocity2 = rigidbody.velocity;
 			player.velocity2.x = 10f;
 		}
 		else

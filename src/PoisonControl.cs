@@ -2,8 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Poison flower hazard. The collider is disabled on reset and nothing shown re-enables it, so
-/// damage depends on colliders enabled elsewhere in the prefab.
+/// Poison flower hazard. The collider is off while the flower is stopped and on while it plays.
 /// </summary>
 public class PoisonControl : OrganBase
 {
@@ -105,6 +104,7 @@ public class PoisonControl : OrganBase
         m_particle.Play();
         m_animation.Play();
         m_animationGroup.Play();
+        m_boxCollider.enabled = true;
     }
     //暂停时，不恢复运动
     public override void setPlay()

@@ -20,8 +20,8 @@ public class Sunkens : OrganBase
         set { m_sunkensTorn = value; }
     }
     /// <summary>
-    /// IniFun also runs from Start, so it executes twice when this method is used. Both runs start
-    /// a thorn tween loop.
+    /// IniFun also runs from Start, so it executes twice when this method is used; the thorn
+    /// restarts its one tween loop each time.
     /// </summary>
     public void Initlization(GameingController gameingController)
     {

@@ -16,6 +16,7 @@ public class SunkensThorn : OrganBase
     public void Initlization(Sunkens sunkens)
     {
         m_sunkens = sunkens;
+        DOTween.Kill(transform);
         up();
     }
 
@@ -76,13 +77,14 @@ public class SunkensThorn : OrganBase
     /// </summary>
     public override void setActivation()
     {
-        DOTween.Pause(transform);
+        DOTween.Kill(transform);
         unActivation = true;
     }
     //暂停时，不恢复运动
     public override void setPlay()
     {
-        // Resuming restarts the loop from the down leg.
+        // Resuming restarts the loop from the down leg and ends the sinking.
+        unActivation = false;
         down();
     }
     //暂停时关闭运动

@@ -319,7 +319,8 @@ namespace UnityEngine
 				if (pair.Value.frame != s_frame) { exit.Add(pair.Value); s_contacts.Remove(pair.Key); }
 			foreach (Contact c in enter) Send(c, "Enter");
 			foreach (Contact c in stay) Send(c, "Stay");
-			foreach (Contact c in exit) Send(c, "Exit");
+			// As in Unity, a contact ends without an Exit message when one of its colliders is destroyed.
+			foreach (Contact c in exit) if (!c.a.m_destroyed && !c.b.m_destroyed) Send(c, "Exit");
 		}
 		static bool Moving(Rigidbody rb) { return !ReferenceEquals(rb, null) && !rb.isKinematic; }
 		static void Send(Contact c, string phase)

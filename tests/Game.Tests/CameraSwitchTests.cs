@@ -100,7 +100,7 @@ public class CameraSwitchTests : TestBase
     }
 
     // A countdown rotating lever opens its two-wing door; the door closes when the countdown (2 s)
-    // ends.
+    // ends. One with isCloseOrgan closes its open door until its countdown ends.
     [Fact]
     public void RotatingLeverOpensDoorUntilCountdownEnds()
     {
@@ -118,6 +118,13 @@ public class CameraSwitchTests : TestBase
             d.leftItem = SceneBuilder.Add<HingeJoint>(left);
             d.rightItem = SceneBuilder.Add<HingeJoint>(right);
             l.target = new[] { door };
+            l = SceneBuilder.Add<Lock3Control>(SceneBuilder.Obj("CloseLever", b.level, -3, 1, 0));
+            l.item = SceneBuilder.Obj("CloseHandle", l.gameObject).transform;
+            l.myType = Lock3Control.Type.Countdown;
+            l.countdownTimeMax = 2;
+            l.isCloseOrgan = true;
+            l.target = new[] { Door(b, -8) };
+            l.target[0].GetComponent<DoorControl>().state = DoorControl.State.open;
         });
         BoxCollider wing = SceneBuilder.Find("Left").GetComponent<BoxCollider>();
         Assert.True(wing.enabled);
@@ -133,6 +140,15 @@ public class CameraSwitchTests : TestBase
         Run(1.5f);
         Assert.False(wing.enabled);
         RunUntil(() => wing.enabled, 0.6f);
+
+        Assert.True(Open("Door"));
+        WalkTo(-2);
+        Face(-1);
+        Hit();
+        Assert.False(Open("Door"));
+        Run(1.5f);
+        Assert.False(Open("Door"));
+        RunUntil(() => Open("Door"), 1);
     }
 
     // The gate opens once the hero has killed every enemy it waits for.

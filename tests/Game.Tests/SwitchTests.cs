@@ -4,6 +4,7 @@ using Xunit;
 public class SwitchTests : TestBase
 {
     // The first-commit switch and door run through the engine stand-in alone, as the engine would.
+    // A snowball destroyed on the switch (no trigger exit) releases it too.
     [Fact]
     public void SnowballOnOutSwitchOpensDoorUntilItLeaves()
     {
@@ -31,6 +32,12 @@ public class SwitchTests : TestBase
         Run(0.2f);
         Assert.True(d.anim.GetBool("isOpen"));
         ball.transform.position = new Vector3(5, 0, 0);
+        Run(0.4f);
+        Assert.False(d.anim.GetBool("isOpen"));
+        ball.transform.position = Vector3.zero;
+        Run(0.4f);
+        Assert.True(d.anim.GetBool("isOpen"));
+        Object.Destroy(ball);
         Run(0.4f);
         Assert.False(d.anim.GetBool("isOpen"));
     }

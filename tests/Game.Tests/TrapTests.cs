@@ -88,7 +88,7 @@ public class TrapTests : TestBase
     }
 
     // (18) Each jet is off until its wait (the boss fire until its switch), then burns the hero
-    // each step he stands in it. FireControl and PoisonControl leave their collider to their clip.
+    // each step he stands in it.
     [Fact]
     public void FiresAndPoisonTurnOnAfterTheirWaitAndBurnEachStep()
     {
@@ -125,8 +125,6 @@ public class TrapTests : TestBase
         Place(30); Run(0.4f);
         Assert.True(boss.m_particle.isPlaying && boss.bv.attBoss);
         Assert.Equal(40, Burn(18));
-        // the jet's and the flower's clips key their colliders on (the stand-in plays no curves)
-        fire.m_boxCollider.enabled = poison.m_boxCollider.enabled = true;
         Assert.Equal(40, Burn(10));
         Assert.Equal(20, Burn(22));
     }
@@ -203,7 +201,7 @@ public class TrapTests : TestBase
 
     // (20) The hero falls in the pit, is hit once and comes back to the checkpoint alive with
     // isSuper; a box falling in comes back to its place. A later death on thorns revives him there,
-    // not at the checkpoint.
+    // not at the checkpoint. At 20 frames a second, fewer than the pit's 30 frames, a fall still hurts.
     [Fact]
     public void PitHurtsAndReturnsHeroAndBoxToTheirPlace()
     {
@@ -237,6 +235,12 @@ public class TrapTests : TestBase
         s.gameUI.ClickResurgence();
         Run(0.1f);
         Assert.True(s.hero.transform.position.x < -3);
+
+        float hp = Hp;
+        Place(10);
+        for (int i = 0; i < 20 && !s.gameUI.m_BossMaskImage.activeSelf; i++) EngineHost.Step(0.05f);
+        for (int i = 0; i < 30 && s.gameUI.m_BossMaskImage.activeSelf; i++) EngineHost.Step(0.05f);
+        Assert.Equal(hp - 20, Hp);
     }
 
     // (20) The swamp takes the hero's gravity and sinks him at its speed; jumping out gives it
