@@ -119,6 +119,13 @@ public class CreateEnemyView : MonoBehaviour {
 	public void OnTriggerExit(Collider other)
 	{
 		if (other.CompareTag ("Player")) {
+			// Leaving before the spawns start also undoes what state 5 would have released.
+			if (state <= 5)
+			{
+				BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory.isScriptControl = false;
+				BearCameraController.isCamLookOrgan = false;
+				GameingUIController.Instance.setMaskUI(false);
+			}
 			// Leaving at any point, even mid-sequence, jumps to state 7 and hands the camera back
 			// to the player.
 			state = 7;

@@ -77,9 +77,12 @@ public class FlowersItem : Sceneitem {
 			}
 		}
 		Shake();
-		playEffect();
-		// Hp goes down, but the effect and the drop have already run on this first hit.
 		m_hp -= atkNum;
+		// The effect, the drop and Die follow only the hit that takes the last hp.
+		if (m_hp <= 0)
+		{
+			playEffect();
+		}
 	}
 	
 	/*草撞击*/
@@ -138,7 +141,10 @@ public class FlowersItem : Sceneitem {
 		
 		gameObject.SetActive(false);
 			
-		brokenEffect.gameObject.SetActive(true);
+		if (brokenEffect)
+		{
+			brokenEffect.gameObject.SetActive(true);
+		}
 		
 		Shake();
 		m_playerObj = null;

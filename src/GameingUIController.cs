@@ -420,8 +420,9 @@ public class GameingUIController : MonoBehaviour
     public void OpenScreen(float speed,float _alpha,int index)
     {
         openIndex = index;
-        m_blackMaskImage[0].gameObject.SetActive(false);
-        m_blackMaskImage[1].gameObject.SetActive(false);
+        // Only the mask that fades shows while it fades; Update hides it at the end.
+        m_blackMaskImage[0].gameObject.SetActive(index == 0);
+        m_blackMaskImage[1].gameObject.SetActive(index == 1);
         isOpened = false;
         isOpenScreen = true;
         openScreenSpeed = speed;
@@ -676,9 +677,7 @@ public class GameingUIController : MonoBehaviour
 
     public void ClickResurgence(){
         
-        // The revive count is incremented at the start of each click, before the diamond check.
-        GameingCacheController.Instance.gameDataMemory.resurgenceCount++;
-        // A revive costs a fixed 100 diamonds and restores full HP.
+        // A revive costs a fixed 100 diamonds and restores full HP; only a paid revive is counted.
         int cost = 100;
         if(GameBean.player_diamond<cost){
             MarketingController.Instance.ShowBuy(MarketingController.MarketId.diamond2000_6);
@@ -686,7 +685,7 @@ public class GameingUIController : MonoBehaviour
             BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("钻石不足，请购买！");
         }else{
             
-            
+            GameingCacheController.Instance.gameDataMemory.resurgenceCount++;
             Time.timeScale = 1;
             GameBean.player_diamond-=cost;
             TalkingDataControl.onReborn("复活花费钻石："+cost);

@@ -100,7 +100,7 @@ public class ItemSceneController : MonoBehaviour
     {
         Instance = this;
         Debug.Log("ItemSceneController  注册");
-        // The handler added here is removed again in OnDestroy.
+        // The handler added here is removed again in OnDisable (and OnDestroy).
         GameingController.delegateIniSceneObjectEvent += new GameingController.delegateIniSceneObject(Initlization);
         if (pet4CameraPath != null)
         {

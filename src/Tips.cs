@@ -16,6 +16,8 @@ public class Tips : MonoBehaviour
 	public void OnTriggerEnter(Collider other){
 		if(other.CompareTag("Player")){
 			tpis.SetActive(true);
+			// A shrink still running would hide the tip when it ends.
+			DOTween.Kill(plane);
 			plane.DOScale(Vector3.one,0.3f).SetEase(Ease.OutBack);
 		}
 	}

@@ -44,7 +44,7 @@ public class TouchController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Must be called before FixedUpdate uses mybear. It also publishes Instance.
+	/// Must be called before Update uses mybear. It also publishes Instance.
 	/// </summary>
 	internal void Initilization(GameingUIController gameingUIController){
 		m_gameingUIController = gameingUIController;
@@ -73,10 +73,15 @@ public class TouchController : MonoBehaviour
         middleBtn.gameObject.SetActive(false);
     }
     /// <summary>
-    /// Only the joystick's sign matters. moveX is always -1, 0 or 1.
+    /// Only the joystick's sign matters. moveX is always -1, 0 or 1. Runs each frame, so every key
+    /// press and release is seen once; nothing is read while the game is paused.
     /// </summary>
-    void FixedUpdate()
+    void Update()
     {
+        if (Time.timeScale == 0f)
+        {
+            return;
+        }
         if (m_joystick.axisX.axisValue > 0.0f)
         {
             m_moveX = 1.0f;
@@ -133,7 +138,7 @@ public class TouchController : MonoBehaviour
         {
             AttackEnd();
         }
-        // Written every physics step, so the hero's moveX always follows the joystick.
+        // Written every frame, so the hero's moveX always follows the joystick.
         mybear.moveX = m_moveX;
     }
 

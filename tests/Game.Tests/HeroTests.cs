@@ -87,27 +87,35 @@ public class HeroTests : TestBase
         Assert.Equal(160, Run_.bearCurHP);
     }
 
-    // Job 5: dying in steady thorns opens the revive panel and stops time; two revives take 100
-    // diamonds each; with none left the buy prompt shows and nothing is granted; once the revives
-    // pass resurgenceCountMax (2) death is game over at once.
+    // Job 5: dying in steady thorns opens the revive panel and stops time; a revive takes 100
+    // diamonds; with too few the buy prompt shows, nothing is granted and no revive is used up;
+    // once the revives pass resurgenceCountMax (2) death is game over at once.
     [Fact]
     public void DeathRevivesForDiamondsUntilTheMaximum()
     {
         Level(b => Thorn(b, "Thorns", 2, true));
         GameingUIController ui = s.gameUI;
+        GameBean.player_diamond = 100;
         s.touch.m_joystick.axisX.axisValue = 1;
+        RunUntil(() => Run_.bearCurHP < 200, 1);
+        s.touch.m_joystick.axisX.axisValue = 0;
         for (int i = 0; i < 3; i++)
         {
             RunUntil(() => ui.p_resurgence.activeSelf, 3);
-            s.touch.m_joystick.axisX.axisValue = 0;
             Assert.Equal(0f, Time.timeScale);
             Assert.False(s.hero.enabled);
             float t = Time.time;
             Run(0.5f);
             Assert.Equal(t, Time.time);
             if (i == 2) break;
+            if (i == 1)
+            {
+                ui.ClickResurgence();
+                Assert.True(ui.p_resurgence.activeSelf);
+                GameBean.player_diamond = 100; // bought elsewhere
+            }
             ui.ClickResurgence();
-            Assert.Equal(100 - 100 * i, GameBean.player_diamond);
+            Assert.Equal(0, GameBean.player_diamond);
             Assert.Equal(1f, Time.timeScale);
             Assert.False(ui.p_resurgence.activeSelf);
             Assert.True(s.hero.enabled);

@@ -119,9 +119,9 @@ public class LevelObjectTests : TestBase
         return list;
     }
 
-    // 27: after a retry, one blow in reach breaks the grass, the flower and the jar; grass and
-    // flower drop coins (the last run's flower none) that land, the jar its blood bottle (a heart
-    // back).
+    // 27: after a retry, one blow in reach breaks the grass and the jar, a second the flower (hp 2);
+    // grass and flower drop coins (the last run's flower none) that land, the jar its blood bottle
+    // (a heart back).
     [Fact]
     public void AttackBreaksGrassFlowerAndJarAndTheirLootDrops()
     {
@@ -134,7 +134,7 @@ public class LevelObjectTests : TestBase
             grass.m_grassBrokenEffectObj = SceneBuilder.Obj("Effect", g);
             GameObject f = SceneBuilder.Item(b.level, "Flower", 2.2f, 0.5f, 1, 1);
             FlowersItem flower = SceneBuilder.Add<FlowersItem>(f);
-            flower.m_hp = 1;
+            flower.m_hp = 2;
             flower.brokenEffect = SceneBuilder.Add<ParticleSystem>(SceneBuilder.Obj("FlowerEffect", f));
             SceneBuilder.Add<JarItem>(SceneBuilder.Item(b.level, "Jar", 1, 0.5f, 1, 1)).m_hp = 1;
         });
@@ -146,16 +146,20 @@ public class LevelObjectTests : TestBase
         Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
         Assert.False(grassItem.m_grass.activeSelf);
         Assert.True(grassItem.m_grassBroken.activeSelf);
-        Assert.Equal(6, Active("Gold").Count);
+        Assert.Equal(3, Active("Gold").Count);
         Assert.Equal(140, Run_.bearCurHP);
         Run(1);
-        Assert.Null(SceneBuilder.Find("Flower"));
+        Assert.NotNull(SceneBuilder.Find("Flower"));
         Assert.Null(SceneBuilder.Find("Jar"));
+        Input.SetKey(KeyCode.F, true); Run(0.1f); Input.SetKey(KeyCode.F, false);
+        Assert.Equal(6, Active("Gold").Count + Run_.CurGem);
+        Run(1);
+        Assert.Null(SceneBuilder.Find("Flower"));
         Assert.All(Active("Gold"), coin => Assert.InRange(coin.position.y, 0.5f, 1.5f));
     }
 
     // 28: the coins pop out and land; walking over them scores them, the pool coin and the
-    // diamond go; the HUD shows the score and the challenge stars play (31).
+    // diamond go; the HUD shows the score and the challenge stars play (31). A coin turns.
     [Fact]
     public void HeroPicksUpCoinsAndDiamond()
     {
@@ -165,6 +169,7 @@ public class LevelObjectTests : TestBase
             GameObject c = SceneBuilder.Item(b.level, "PoolCoin", 5, 1, 0.6f, 0.6f);
             SceneBuilder.Add<GoldAI>(c); SceneBuilder.Add<goldPoolItem>(c);
             SceneBuilder.Add<DiamandItem>(SceneBuilder.Item(b.level, "Diamond", 7, 1, 0.6f, 0.6f));
+            SceneBuilder.Add<goldItem>(SceneBuilder.Obj("Spin", b.level, 8, 10, 0));
         });
         Assert.True(Object.FindObjectOfType<GoldAI2>().transform.position.y < 0.9f);
         s.touch.m_joystick.axisX.axisValue = -1;
@@ -177,6 +182,7 @@ public class LevelObjectTests : TestBase
         Assert.Contains("2/2", s.gameUI.m_info[1].text);
         Assert.Null(SceneBuilder.Find("PoolCoin"));
         Assert.Null(SceneBuilder.Find("Diamond"));
+        Assert.NotEqual(0f, SceneBuilder.Find("Spin").transform.eulerAngles.z);
         Run(1.1f);
         SkeletonAnimation star = s.gameUI.tianzhanTitlStarSkeAnim[0].GetComponent<SkeletonAnimation>();
         Assert.True(star.GetComponent<MeshRenderer>().enabled && star.loop);
@@ -196,7 +202,8 @@ public class LevelObjectTests : TestBase
 
     // 30: entering the arena turns the camera to the door, closes it, frames the arena and starts
     // the wave; the boss's spawner works in its hp band and its items come at half hp; the door
-    // opens when the wave is gone and leaving gives the camera back to the hero.
+    // opens when the wave is gone and leaving gives the camera back to the hero. Leaving an entry
+    // while held there gives the hero his controls back and lifts the mask.
     [Fact]
     public void ArenaEntryWaveBossSpawnsAndDrops()
     {
@@ -220,7 +227,13 @@ public class LevelObjectTests : TestBase
             CreateItem drops = SceneBuilder.Add<CreateItem>(SceneBuilder.Obj("BossDrops", b.level, 12, 1));
             drops.myBoss = boss; drops.bossHpPercent = 50;
             drops.items = new[] { EngineHost.Prefab(new GameObject("Heart")) };
+            SceneBuilder.Add<CreateEnemyView>(SceneBuilder.Item(b.level, "Entry", -8, 2, 4, 4));
         });
+        s.touch.m_joystick.axisX.axisValue = -1;
+        RunUntil(() => s.hero.isScriptControl, 2);
+        s.hero.transform.position = new Vector3(0, 1.01f, 0);
+        Run(0.1f);
+        Assert.False(s.hero.isScriptControl || s.gameUI.m_BossMaskImage.activeSelf);
         Animator door = SceneBuilder.Find("ArenaDoor").GetComponent<Animator>();
         Transform spawner = SceneBuilder.Find("Spawner").transform;
         s.touch.m_joystick.axisX.axisValue = 1;

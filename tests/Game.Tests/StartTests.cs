@@ -110,7 +110,7 @@ public class StartTests : TestBase
         }
     }
 
-    // Job 12: mask 0 from the editor's opaque colour to clear, then back to 0.8
+    // Job 12: mask 0 from the editor's opaque colour to clear (shown while it fades), then back to 0.8
     [Fact]
     public void ScreenMasksFadeToTheirTargetAlpha()
     {
@@ -118,10 +118,11 @@ public class StartTests : TestBase
         Image[] m = s.gameUI.m_blackMaskImage;
         s.gameUI.OpenScreen(2, 0, 0);
         Run(0.24f);
-        Assert.False(m[0].gameObject.activeSelf || m[1].gameObject.activeSelf);
+        Assert.True(m[0].gameObject.activeSelf && !m[1].gameObject.activeSelf);
         Assert.InRange(m[0].color.a, 0.5f, 0.56f);
         Run(0.4f);
         Assert.InRange(m[0].color.a, -0.05f, 0f);
+        Assert.False(m[0].gameObject.activeSelf);
         s.gameUI.CloseScreen(4, 0.8f, 0);
         Assert.True(m[0].gameObject.activeSelf && m[1].gameObject.activeSelf);
         Run(0.1f);
