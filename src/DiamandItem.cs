@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class DiamandItem : MonoBehaviour
 {
-	public DiamandItem()
-	{
-	}
-
 	public void OnTriggerEnter(Collider other)
 	{
 		// Uses a Collider's inherited collider property on other.

@@ -9,10 +9,6 @@ public class DiaohuanController : MonoBehaviour
 	public GameObject[] m_diaohuanGameobj;
 	BoxCollider[] m_diaoHuanBoxCollider;
 
-	public DiaohuanController()
-	{
-	}
-
 	internal void Initlization(ItemSceneController itemSceneController)
 	{
 		Debug.Log ("初始化吊环管理器");

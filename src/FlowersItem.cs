@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class FlowersItem : Sceneitem {
 
-	public FlowersItem ()
-	{
-	}
-
 	// Use this for initialization
 	void Start () {
 		// The tag also picks the drop table passed to dropItem.

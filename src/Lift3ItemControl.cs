@@ -9,10 +9,6 @@ public class Lift3ItemControl : MonoBehaviour
 	[HideInInspector]
 	public GameObject player;
 
-	public Lift3ItemControl()
-	{
-	}
-	
 	public void Awake()
 	{
 		player = BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory.gameObject;

@@ -42,10 +42,6 @@ public class LiftController : OrganBase
 
 	private bool isA = false;
 
-	public LiftController()
-	{
-	}
-
 	private void Start()
 	{
 		IniFunc();

@@ -11,10 +11,6 @@ public class LookOrganControl : MonoBehaviour
 
 	public float moveBackPlayerTimeMax = 1f;
 
-	public LookOrganControl()
-	{
-	}
-
 	private void Awake()
 	{
 		// The first child is hidden at start; without a child GetChild throws.

@@ -12,11 +12,6 @@ public class LookStoneballControl : MonoBehaviour
 
 	private Transform stoneTranf;
 
-	public LookStoneballControl()
-	{
-
-	}
-
 	public void Awake()
 	{
 		// Reads the player through GameingController.Instance, unlike the other scripts here.
