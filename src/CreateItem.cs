@@ -56,7 +56,7 @@ public class CreateItem : MonoBehaviour {
 			GameObject item = Instantiate(items [index]) as GameObject;
 			item.transform.position = transform.position;
 			// Keeps the text before the first comma of the clone name.
-			item.name = item.name.Split(new char[] { ',' })[0];
+			item.name = item.name.Split(',')[0];
 			item.transform.SetParent(ItemSceneController.Instance.transform);
 
 			index++;

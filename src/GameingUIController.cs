@@ -210,7 +210,7 @@ public class GameingUIController : MonoBehaviour
     private int moveNum;
 
     // 音效
-    public UnityEngine.UI.Button SoundButton;
+    public Button SoundButton;
     public Sprite openSound;
     public Sprite closeSound;
 

@@ -49,7 +49,7 @@ public class GoldAI : MonoBehaviour {
 		m_pet3CollectGold = GetComponent<pet3CollectGold>();
 
 		// Every probe hits only colliders on the "Map" layer.
-		groundLaskLayer = LayerMask.GetMask(new string[] { "Map" });
+		groundLaskLayer = LayerMask.GetMask("Map");
 	}
 	
 	/// <summary>

@@ -47,7 +47,7 @@ public class GoldAI2 : MonoBehaviour {
 		velocity.y = moveYSpeed;
 
 		player = BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory;
-		groundLaskLayer = LayerMask.GetMask(new string[] { "Map" });
+		groundLaskLayer = LayerMask.GetMask("Map");
 
 		// The name carries the score, for example "Gold_50"; the tag marks it as a score pickup.
 		name = "Gold_" + score;

@@ -148,7 +148,7 @@ public class GrassItem : Sceneitem
 	
 	
 	
-	private enum PlayerState : int
+	private enum PlayerState
 	{
 		None = 0,
 		PlayerEnter,

@@ -101,7 +101,7 @@ public class ItemSceneController : MonoBehaviour
         Instance = this;
         Debug.Log("ItemSceneController  注册");
         // The handler added here is removed again in OnDisable (and OnDestroy).
-        GameingController.delegateIniSceneObjectEvent += new GameingController.delegateIniSceneObject(Initlization);
+        GameingController.delegateIniSceneObjectEvent += Initlization;
         if (pet4CameraPath != null)
         {
             for (int i = 0; i < pet4CameraPath.transform.childCount; i++)
@@ -267,7 +267,7 @@ public class ItemSceneController : MonoBehaviour
         List<GameObject> allInScreenEnemys = new List<GameObject>();
         Vector3 CurPlayerPos = BearMainController.s_bearMainController.GameingControllerMemory.m_playerObj.transform.position;
 
-        float disC = 0; ;
+        float disC = 0;
         for (int i = 0; i < m_sceneNearItemList.Count; i++)
         {
             if (m_sceneNearItemList[i] == null) { continue; }
@@ -299,7 +299,7 @@ public class ItemSceneController : MonoBehaviour
 
         List<GameObject> allInScreenGolds = new List<GameObject>();
         Vector3 CurPlayerPos = BearMainController.s_bearMainController.GameingControllerMemory.m_playerObj.transform.position;
-        float disC = 0; ;
+        float disC = 0;
         for (int i = 0; i < m_sceneNearItemList.Count; i++)
         {
             if (m_sceneNearItemList[i] == null) { continue; }
@@ -328,11 +328,11 @@ public class ItemSceneController : MonoBehaviour
     private void OnDestroy()
     {
         Instance = null;
-        GameingController.delegateIniSceneObjectEvent -= new GameingController.delegateIniSceneObject(Initlization);
+        GameingController.delegateIniSceneObjectEvent -= Initlization;
     }
     private void OnDisable()
     {
-        GameingController.delegateIniSceneObjectEvent -= new GameingController.delegateIniSceneObject(Initlization);
+        GameingController.delegateIniSceneObjectEvent -= Initlization;
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class LiftController : OrganBase
 
 	public float liftDelayTime = 1f;
 
-	public DG.Tweening.Ease actions = DG.Tweening.Ease.OutCubic;
+	public Ease actions = Ease.OutCubic;
 
 	public Vector3 A_Position = new Vector3(0f, 0f, 0f);
 
@@ -172,7 +172,7 @@ public class LiftController : OrganBase
 	public override void setDeactivation()
 	{
 		// Kills the tween, so activating again starts a fresh moveToA rather than resuming.
-		DG.Tweening.DOTween.Kill (transform);
+		DOTween.Kill (transform);
 		isActivationLift = false;
 		if (handL != null)
 		{
@@ -210,7 +210,7 @@ public class LiftController : OrganBase
 			setDeactivation ();
 			// Killing the tweens means setPlay must build a new chain; setActivation alone would
 			// otherwise return early.
-			DG.Tweening.DOTween.Kill (transform,false);
+			DOTween.Kill (transform,false);
 		}
 	}
 	

@@ -41,7 +41,7 @@ public class Lock2Control : OrganBase
 	
 	public void Awake()
 	{
-		base.tag = "Organ";
+		tag = "Organ";
 		if(isLook)
 		{
 			cam = BearMainController.s_bearMainController.GameingControllerMemory.CameraControllerMemory;

@@ -36,7 +36,7 @@ public class Lock3Control : OrganBase
 	
 	public void Awake()
 	{	
-		base.tag = "Organ";
+		tag = "Organ";
 		countdownTime = countdownTimeMax;
 		if(isLook)
 		{

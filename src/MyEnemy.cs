@@ -161,16 +161,16 @@ public class MyEnemy : MyActor
 			switch(CurEnemyType)
 			{
 			case enemyType.Ordinary:
-				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);;
+				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);
 				break;
 			case enemyType.Elite:
-				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);;
+				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);
 				break;
 			case enemyType.Boss:
-				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+2f,bear5Hongdian.transform.position.z);;
+				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+2f,bear5Hongdian.transform.position.z);
 				break;
 			default:
-				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);;
+				bear5Hongdian.transform.position=new Vector3(transform.position.x,transform.position.y+0.5f,bear5Hongdian.transform.position.z);
 				break;
 			}
 		}

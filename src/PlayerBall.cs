@@ -23,7 +23,7 @@ public class PlayerBall : MonoBehaviour
 	public void Awake()
 	{	
 		// Tag is set here so switches and the stone camera trigger recognise it.
-		base.tag = "Scene_SafeStone";
+		tag = "Scene_SafeStone";
 		tempPower = speedMax;
 		player = BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory;
 	}

@@ -114,9 +114,9 @@ public class SliderLineRayCaseFire : MonoBehaviour {
 			break;
 		case actionState.Start:
 			if (!player.isSupperProp) {
-				SetHuaGanState (SliderLineRayCaseFire.actionState.SetPlayerPos);
+				SetHuaGanState (actionState.SetPlayerPos);
 			} else {
-				SetHuaGanState (SliderLineRayCaseFire.actionState.Moveing);
+				SetHuaGanState (actionState.Moveing);
 			}
 			break;
 		case actionState.SetPlayerPos:

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 /// <summary>
 /// On-screen and keyboard controls. Joystick direction, jump, attack, item and pet-skill buttons
@@ -23,7 +24,7 @@ public class TouchController : MonoBehaviour
 	public Image rightArrayLight;
 	public Image middleBtn;
 	public GameObject[] protbtnList;
-	private System.Collections.Generic.List<PropButton> propbtnList;
+	private List<PropButton> propbtnList;
 	public GameObject petSkillBtn;
 	private PetButton petButton;
 
@@ -63,7 +64,7 @@ public class TouchController : MonoBehaviour
     {
         btn_attack.sprite = btn_atkUp;
         btn_jump.sprite = btn_jumpUp;
-        propbtnList = new System.Collections.Generic.List<PropButton>();
+        propbtnList = new List<PropButton>();
         for (int i = 0; i < protbtnList.Length; i++)
         {
             propbtnList.Add(protbtnList[i].GetComponent<PropButton>());
