@@ -48,9 +48,9 @@ public class CreateEnemyBossControl : MonoBehaviour {
 	{
 		// Example: hp 30 of hpMax 120 gives 25, which spawns when bossHpMin is 20 and bossHpMax is
 		// 50.
-		float t = myBoss.hp / myBoss.hpMax * 100;
+		float percent = myBoss.hp / myBoss.hpMax * 100;
 
-		if (t > bossHpMin && t <= bossHpMax 
+		if (percent > bossHpMin && percent <= bossHpMax 
 		    && myBoss.isFightBoss) {
 			return true;
 		}

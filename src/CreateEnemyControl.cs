@@ -18,8 +18,8 @@ public class CreateEnemyControl : OrganBase {
 		for (int i = 0; i < organs.Length; i++) {
 			target[i] = tar.GetChild(i).gameObject;
 
-			OrganBase c = target[i].GetComponent<OrganBase>();
-			organs[i] = c;
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organs[i] = organ;
 		}
 	}
 	

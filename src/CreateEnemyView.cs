@@ -50,8 +50,8 @@ public class CreateEnemyView : MonoBehaviour {
 				state = 4;
 				for(int i = 0; i < door.Length; i++)
 				{
-					OrganBase s = door[i].GetComponent<OrganBase>();
-					s.setDeactivation();
+					OrganBase organ = door[i].GetComponent<OrganBase>();
+					organ.setDeactivation();
 				}
 			}
 			break;
@@ -85,8 +85,8 @@ public class CreateEnemyView : MonoBehaviour {
 			{
 				for(int i = 0; i < door.Length; i++)
 				{
-					OrganBase s = door[i].GetComponent<OrganBase>();
-					s.setActivation();
+					OrganBase organ = door[i].GetComponent<OrganBase>();
+					organ.setActivation();
 				}
 				// Goes straight to 8; state 7 is reached only through OnTriggerExit.
 				state = 8;

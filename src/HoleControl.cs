@@ -20,12 +20,12 @@ public class HoleControl : MonoBehaviour {
 	
 	public void Awake()
 	{
-		DataOrgan d = GameData.getOrganData ("hole_" + GameBean.zhangIndex + "_" + GameBean.guanIndex);
+		DataOrgan data = GameData.getOrganData ("hole_" + GameBean.zhangIndex + "_" + GameBean.guanIndex);
 
 		player = BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory;
 
 		// Damage is the organ's att scaled by the base hp for this chapter and level.
-		att = (int)(d.att * GameData.DATA_Gamebase.hpBase);
+		att = (int)(data.att * GameData.DATA_Gamebase.hpBase);
 
 		cam = BearMainController.s_bearMainController.GameingControllerMemory.CameraControllerMemory;
 	}

@@ -12,7 +12,7 @@ public class HuaPoControl : MonoBehaviour
     public bool isMoveLeft;
     public float speed = 20.0f;
     Transform parent;
-    Vector2 ssss;
+    Vector2 slideVelocity;
     /// <summary>
     /// Static, so every slope in the scene shares one count; adjacent slopes that overlap keep the
     /// slide going until the player has left all of them.
@@ -93,29 +93,29 @@ public class HuaPoControl : MonoBehaviour
         }
         // Speed is split along the slope by its angle; at 30 degrees and speed 20 this gives x
         // about 17.3 and y 10 before the signs are set.
-        ssss.x = Mathf.Abs(speed * (Mathf.Cos(Mathf.Abs(angle) * Mathf.PI / 180)));
-        ssss.y = Mathf.Abs(speed * (Mathf.Sin(Mathf.Abs(angle) * Mathf.PI / 180)));
+        slideVelocity.x = Mathf.Abs(speed * (Mathf.Cos(Mathf.Abs(angle) * Mathf.PI / 180)));
+        slideVelocity.y = Mathf.Abs(speed * (Mathf.Sin(Mathf.Abs(angle) * Mathf.PI / 180)));
 
         // Signs are then set by the raw 0..360 quadrant of the parent's rotation.
         if (parent.rotation.eulerAngles.z > 90 && parent.rotation.eulerAngles.z <= 180)
         {
-            ssss.x = -ssss.x;
+            slideVelocity.x = -slideVelocity.x;
         }
         else if (parent.rotation.eulerAngles.z >= 270 && parent.rotation.eulerAngles.z < 360)
         {
-            ssss.y = -ssss.y;
+            slideVelocity.y = -slideVelocity.y;
         }
         else if (parent.rotation.eulerAngles.z >= 180 && parent.rotation.eulerAngles.z < 270)
         {
-            ssss.x = -ssss.x;
-            ssss.y = -ssss.y;
+            slideVelocity.x = -slideVelocity.x;
+            slideVelocity.y = -slideVelocity.y;
         }
 
         // A left-moving slope flips both components and turns the player to face left.
         if (isMoveLeft)
         {
-            ssss.x = ssss.x * -1;
-            ssss.y = ssss.y * -1;
+            slideVelocity.x = slideVelocity.x * -1;
+            slideVelocity.y = slideVelocity.y * -1;
             player.setDir(-1);
         }
         else
@@ -123,7 +123,7 @@ public class HuaPoControl : MonoBehaviour
             player.setDir(1);
         }
 
-        mybear.velocity2 = ssss;
+        mybear.velocity2 = slideVelocity;
 
     }
 }

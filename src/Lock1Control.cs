@@ -21,7 +21,7 @@ public class Lock1Control : OrganBase
 
     public GameObject[] target;
 
-	private List<GameObject> temp = new List<GameObject>();
+	private List<GameObject> onSwitch = new List<GameObject>();
 
     private float countdownTime=4f;
 
@@ -47,7 +47,7 @@ public class Lock1Control : OrganBase
     public void Update()
     {
         // An object destroyed while on the switch never leaves its trigger.
-        temp.RemoveAll(o => o == null);
+        onSwitch.RemoveAll(o => o == null);
         switch (myType)
         {
             case Type.Normal:
@@ -55,7 +55,7 @@ public class Lock1Control : OrganBase
             case Type.Countdown:
                 // Countdown runs only once nothing is on the switch and the camera is not showing
                 // an organ; it resets to countdownTimeMax on expiry.
-                if (isActivation && temp.Count <= 0 && !BearCameraController.isCamLookOrgan)
+                if (isActivation && onSwitch.Count <= 0 && !BearCameraController.isCamLookOrgan)
                 {
                     countdownTime -= Time.deltaTime;
                     if (countdownTime <= 0f)
@@ -68,7 +68,7 @@ public class Lock1Control : OrganBase
                 break;
             case Type.Out:
                 // Out switches release as soon as the last object leaves.
-                if (isActivation && temp.Count <= 0)
+                if (isActivation && onSwitch.Count <= 0)
                 {
                     isActivation = false;
                     item.DOLocalMoveY(0, 0.2f).OnComplete(lookTargetClose);
@@ -78,23 +78,23 @@ public class Lock1Control : OrganBase
                 break;
         }
 
-		bool tempBool = false;
+		bool playerSeen = false;
 		// Removes a second Player entry and a Box1 whose hp reached zero, at most one removal per
 		// frame because of the break.
-		for(int i=0;i<temp.Count;i++)
+		for(int i=0;i<onSwitch.Count;i++)
 		{
-			if("Player" == temp[i].tag)
+			if("Player" == onSwitch[i].tag)
 			{
-				if(tempBool)
+				if(playerSeen)
 				{
-					temp.Remove(temp[i]);
+					onSwitch.Remove(onSwitch[i]);
 					break;
 				}
-				tempBool = true;
+				playerSeen = true;
 			}
-			if("Box1" == temp[i].tag && temp[i].GetComponent<BoxAI>().m_hp <= 0)
+			if("Box1" == onSwitch[i].tag && onSwitch[i].GetComponent<BoxAI>().m_hp <= 0)
 			{
-				temp.Remove(temp[i]);
+				onSwitch.Remove(onSwitch[i]);
 				break;
 			}
 		}
@@ -103,7 +103,7 @@ public class Lock1Control : OrganBase
     {
 		if(other.tag == "Player" || other.tag =="Box1" || other.tag == "SnowBall" || other.tag =="Scene_SafeStone")
         {
-            temp.Add(other.gameObject);
+            onSwitch.Add(other.gameObject);
             // The pressing tween ends in lookTarget, which enables the targets or first shows them
             // with the camera.
             item.DOLocalMoveY(-0.17f, 0.2f).OnComplete(lookTarget);
@@ -114,7 +114,7 @@ public class Lock1Control : OrganBase
 	{
 		if(other.tag == "Player" || other.tag =="Box1" || other.tag == "SnowBall" || other.tag =="Scene_SafeStone")
 		{
-			temp.Remove(other.gameObject);
+			onSwitch.Remove(other.gameObject);
 		}
 	}
 
@@ -166,8 +166,8 @@ public class Lock1Control : OrganBase
 		for (int i = 0; i < target.Length; i++)
 		{
 			// Each target must carry an OrganBase component or this throws.
-			OrganBase b = target[i].GetComponent<OrganBase>();
-			b.setActivation();
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organ.setActivation();
 		}
 		isActivation = true;
     }
@@ -176,8 +176,8 @@ public class Lock1Control : OrganBase
 	{
 		for (int i = 0; i < target.Length; i++)
 		{
-			OrganBase b = target[i].GetComponent<OrganBase>();
-			b.setDeactivation();
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organ.setDeactivation();
 		}
     }
 

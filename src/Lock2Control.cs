@@ -94,17 +94,17 @@ public class Lock2Control : OrganBase
 					isFlash = false;
 					flashTime = 0f;
 					isActivation = false;
-					bool a = false;
+					bool anyActive = false;
 					// Closing is triggered only when at least one target is still active.
 					for(int i = 0; i < target.Length; i++)
 					{
-						OrganBase b = target[i].GetComponent<OrganBase>();
-						if (b.isActivation)
+						OrganBase organ = target[i].GetComponent<OrganBase>();
+						if (organ.isActivation)
 						{
-							a = true;
+							anyActive = true;
 						}
 					}
-					if(a)
+					if(anyActive)
 					{
 						lookTargetClose();
 					}
@@ -204,8 +204,8 @@ public class Lock2Control : OrganBase
 		isActivation = true;
 		for (int i = 0; i < target.Length; i++)
 		{
-			OrganBase b = target[i].GetComponent<OrganBase>();
-			b.setActivation();
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organ.setActivation();
 		}
     }
 	
@@ -216,8 +216,8 @@ public class Lock2Control : OrganBase
 		isActivation = false;
 		for (int i = 0; i < target.Length; i++)
 		{
-			OrganBase b = target[i].GetComponent<OrganBase>();
-			b.setDeactivation();
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organ.setDeactivation();
 		}
     }
 

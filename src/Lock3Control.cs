@@ -160,11 +160,11 @@ public class Lock3Control : OrganBase
 	    {
 	        // With isCloseOrgan, activating switches targets off and deactivating switches them
 	        // on.
-	        de();
+	        deactivateTargets();
 	    }
 	    else
 	    {
-	        a();
+	        activateTargets();
 	    }
 	    // The lever is active whichever call reached the targets; the countdown clears it.
 	    isActivation = true;
@@ -174,29 +174,29 @@ public class Lock3Control : OrganBase
 	{
 	    if(isCloseOrgan)
 	    {
-	        a();
+	        activateTargets();
 	    }
 	    else
 	    {
-	        de();
+	        deactivateTargets();
 	    }
 	}
 
-	private void a()
+	private void activateTargets()
 	{
 		for (int i = 0; i < target.Length; i++)
 		{
-			OrganBase b = target[i].GetComponent<OrganBase>();
-			b.setActivation();
+			OrganBase organ = target[i].GetComponent<OrganBase>();
+			organ.setActivation();
 		}
 	}
 
-	private void de()
+	private void deactivateTargets()
 	{
 	    for (int i = 0; i < target.Length; i++)
 	    {
-	        OrganBase b = target[i].GetComponent<OrganBase>();
-	        b.setDeactivation();
+	        OrganBase organ = target[i].GetComponent<OrganBase>();
+	        organ.setDeactivation();
 	    }
 	}
 

@@ -28,17 +28,17 @@ public class LockEnemyControl : MonoBehaviour
 			// An empty array counts as cleared and opens immediately.
 			if (target != null)
 			{
-				bool f = true;
+				bool allGone = true;
 				for (int i = 0; i < target.Length; i++)
 				{
 					if (target[i] != null)
 					{
-						f = false;
+						allGone = false;
 						break;
 					}
 				}
 				
-				if (f)
+				if (allGone)
 				{
 					state = State.open;
 					anim.SetBool("isOpen", true);

@@ -23,7 +23,7 @@ public class OrganBase : MonoBehaviour
 
     public Vector3 OrganDropForce;
 
-    private Rigidbody temp;
+    private Rigidbody organBaseRigidbody;
 
     private bool isDropDown = false;		//是否掉落
 
@@ -77,11 +77,11 @@ public class OrganBase : MonoBehaviour
         // Horizontal force is multiplied by the player's dir; repeated drops after InitBase would
         // flip the stored value each time.
         OrganDropForce.Set(OrganDropForce.x * GameingController.Instance.PlayerControllerMemory.dir, OrganDropForce.y, OrganDropForce.z);
-        temp = GetComponent<Rigidbody>();
-        temp.AddForce(OrganDropForce);
-        temp.useGravity = true;
-        temp.isKinematic = false;
-        temp.constraints = RigidbodyConstraints.None;
+        organBaseRigidbody = GetComponent<Rigidbody>();
+        organBaseRigidbody.AddForce(OrganDropForce);
+        organBaseRigidbody.useGravity = true;
+        organBaseRigidbody.isKinematic = false;
+        organBaseRigidbody.constraints = RigidbodyConstraints.None;
         // After 10 seconds the body freezes in place so the fallen piece stops moving.
         Invoke("FreezeRigibody", 10f);
         if (ShoutDownTran)
@@ -98,6 +98,6 @@ public class OrganBase : MonoBehaviour
 
     void FreezeRigibody()
     {
-        temp.constraints = RigidbodyConstraints.FreezeAll;
+        organBaseRigidbody.constraints = RigidbodyConstraints.FreezeAll;
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerBall : MonoBehaviour
 {
-	private Vector3 temp = Vector3.zero;
+	private Vector3 clampedVelocity = Vector3.zero;
 	
 	[HideInInspector]
 	public int m_attack = 10;
@@ -16,7 +16,7 @@ public class PlayerBall : MonoBehaviour
 	
 	public Vector3 speedMax2= new Vector3(5f,25f,0f);
 	
-	private Vector3 tempPower;
+	private Vector3 speedLimit;
 	
 	private MyBear player;
 	
@@ -24,42 +24,42 @@ public class PlayerBall : MonoBehaviour
 	{	
 		// Tag is set here so switches and the stone camera trigger recognise it.
 		tag = "Scene_SafeStone";
-		tempPower = speedMax;
+		speedLimit = speedMax;
 		player = BearMainController.s_bearMainController.GameingControllerMemory.PlayerControllerMemory;
 	}
 
 	public void FixedUpdate()
 	{
-		temp = Vector3.zero;
-		// Clamps each axis to plus or minus tempPower; with speedMax an x of 18 becomes 15, with
+		clampedVelocity = Vector3.zero;
+		// Clamps each axis to plus or minus speedLimit; with speedMax an x of 18 becomes 15, with
 		// speedMax2 it becomes 5.
-		if (rigidbody.velocity.x  < -tempPower.x)
+		if (rigidbody.velocity.x  < -speedLimit.x)
 		{
-			temp.x =  -tempPower.x;
+			clampedVelocity.x =  -speedLimit.x;
 		}
-		else if (rigidbody.velocity.x > tempPower.x)
+		else if (rigidbody.velocity.x > speedLimit.x)
 		{
-			temp.x = tempPower.x;
+			clampedVelocity.x = speedLimit.x;
 		}
 		else
 		{
-			temp.x = rigidbody.velocity.x;
+			clampedVelocity.x = rigidbody.velocity.x;
 		}
 		
-		if (rigidbody.velocity.y  < -tempPower.y)
+		if (rigidbody.velocity.y  < -speedLimit.y)
 		{
-			temp.y =  -tempPower.y;
+			clampedVelocity.y =  -speedLimit.y;
 		}
-		else if (rigidbody.velocity.y > tempPower.y)
+		else if (rigidbody.velocity.y > speedLimit.y)
 		{
-			temp.y =  tempPower.y;
+			clampedVelocity.y =  speedLimit.y;
 		}
 		else
 		{
-			temp.y = rigidbody.velocity.y;
+			clampedVelocity.y = rigidbody.velocity.y;
 		}		
 		
-		rigidbody.velocity = temp;
+		rigidbody.velocity = clampedVelocity;
 	}
 	
 	private void Attack()
@@ -71,7 +71,7 @@ public class PlayerBall : MonoBehaviour
 	{
 		if(other.CompareTag("Player"))
 		{
-			tempPower = speedMax2;
+			speedLimit = speedMax2;
 			// Pushes away from the player: player on the left gives +1, adding force to the right.
 			int power = (other.transform.position.x < transform.position.x ? 1 : -1);
 			rigidbody.AddForce(Vector3.right*force*power);
@@ -97,14 +97,14 @@ public class PlayerBall : MonoBehaviour
 		if(other.CompareTag("Player"))
 		{
 			setPlayerEnter();
-			tempPower = speedMax2;
+			speedLimit = speedMax2;
 		}
 	}
 	public void OnTriggerExit(Collider other)
 	{
 		if(other.CompareTag("Player"))
 		{
-			tempPower = speedMax;
+			speedLimit = speedMax;
 			setPlayerExit();
 		}
 	}
