@@ -241,13 +241,11 @@ public class GoldAI2 : MonoBehaviour {
 			player.gameCache.AddGold();
 			player.gameCache.UpdateScore(score);
 			
-			GameObject b = BearMainController.s_bearMainController.SpawnPoolManagerControllerMemory.SpawnGameObjectByName("chijingbi2");
+			GameObject effect = BearMainController.s_bearMainController.SpawnPoolManagerControllerMemory.SpawnGameObjectByName("chijingbi2");
 			
-			b.transform.position = transform.position;
+			effect.transform.position = transform.position;
 			// Unparented so the effect stays where it is after the coin is destroyed.
-			b.transform.parent = null;
-			
-			b = null;
+			effect.transform.parent = null;
 			
 			Destroy(gameObject);
 		}

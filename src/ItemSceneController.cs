@@ -437,8 +437,8 @@ public class ItemSceneController : MonoBehaviour
             Right.gameObject.GetComponent<MeshRenderer>().enabled = false;
             Up.gameObject.GetComponent<MeshRenderer>().enabled = false;
             Down.gameObject.GetComponent<MeshRenderer>().enabled = false;
-            // The reference point is the bottom-left of the area; -25.5 matches cameraPosZ.
-            lastCamPos.Set(Left.position.x, Down.position.y, -25.5f);
+            // The reference point is the bottom-left of the area, at the camera's depth.
+            lastCamPos.Set(Left.position.x, Down.position.y, cameraPosZ);
             Debug.Log(bearCam.transform.position.x + "////////////" + lastBackPos1.x);
             // Each layer starts from its own point's position, as in Awake.
             lastBackPos1 = backPoint[0].transform.position;

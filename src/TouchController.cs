@@ -35,7 +35,6 @@ public class TouchController : MonoBehaviour
 	private float m_moveX = 0.0f;
 	public Sprite btn_climbDown;
 	MyBear mybear;
-	private PropButton popTemp;
 
 	float fingerDown;
 	float fingerUp;
@@ -220,12 +219,10 @@ public class TouchController : MonoBehaviour
 			CombatShop.Instance.OpenPropShiop(type);
 			return;
 		}
-		popTemp = propbtnList[type];
-		popTemp.StartShoutDown();
+		propbtnList[type].StartShoutDown();
 	}
 	public void SelectSkill(int id){
-		popTemp = propbtnList[id];
-		popTemp.StartShoutDown();
+		propbtnList[id].StartShoutDown();
 	}
 	private void skill()
 	{
@@ -246,7 +243,6 @@ public class TouchController : MonoBehaviour
 	/// 初始化宠物技能
 	/// </summary>
 	private void InitPetSkillBtn(){
-		int id=GameBean.player_selectPetID;
 		// The pet's level indexes its per-level data.
 		DataPet dataPet= GameData.DATA_PetBase [GameBean.player_selectPetID].dataPetLv [GameBean.player_petLv[GameBean.player_selectPetID]];
 		petButton = petSkillBtn.GetComponent<PetButton> ();
