@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Switches with the camera look, levers, gates and doors (job 22), the falling stone and the
-// snowballs (job 21), the doors and the look point as their switches drive them (job 31).
+// Switches with the camera look, levers, gates and doors, the falling stone and the snowballs,
+// the doors and the look point as their switches drive them.
 public class CameraSwitchTests : TestBase
 {
     static GameObject Door(SceneBuilder b, float x)

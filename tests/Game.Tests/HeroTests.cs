@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The hero (issue 4): controls (job 2), damage and hearts (job 4), death and revive (job 5),
+// The hero: controls, damage and hearts, death and revive,
 // enemies hit and hitting. Hero HP 200, a heart 40, thorns 20, a revive 100 diamonds (new player 200).
 public class HeroTests : TestBase
 {
@@ -28,7 +28,7 @@ public class HeroTests : TestBase
         m.hp = m.hpMax = hp;
     }
 
-    // Job 2: the joystick runs right and left and lights its arrow; Space and J jump from the
+    // The joystick runs right and left and lights its arrow; Space and J jump from the
     // ground only; F attacks an enemy in reach.
     [Fact]
     public void JoystickAndKeysMoveJumpAndAttack()
@@ -66,7 +66,7 @@ public class HeroTests : TestBase
         Assert.Equal(2, SceneBuilder.Find("Enemy").GetComponent<MyEnemy>().hp);
     }
 
-    // Job 4: each thorn takes 20 and the hearts follow (the fifth empties at 160); with
+    // Each thorn takes 20 and the hearts follow (the fifth empties at 160); with
     // isSupperProp nothing is taken.
     [Fact]
     public void TrapsLowerHpAndHeartsUnlessInvincible()
@@ -87,7 +87,7 @@ public class HeroTests : TestBase
         Assert.Equal(160, Run_.bearCurHP);
     }
 
-    // Job 5: dying in steady thorns opens the revive panel and stops time; a revive takes 100
+    // Dying in steady thorns opens the revive panel and stops time; a revive takes 100
     // diamonds; with too few the buy prompt shows, nothing is granted and no revive is used up;
     // once the revives pass resurgenceCountMax (2) death is game over at once.
     [Fact]

@@ -7,7 +7,7 @@ public class LevelObjectTests : TestBase
 
     static void Put(Component c, float x, float y) { c.transform.position = new Vector3(x, y, 0); }
 
-    // 23: an auto lift carries the hero from A to B, where the exit zone lets it off.
+    // An auto lift carries the hero from A to B, where the exit zone lets it off.
     [Fact]
     public void LiftCarriesTheHeroToTheExit()
     {
@@ -29,7 +29,7 @@ public class LevelObjectTests : TestBase
         Assert.True(s.hero.transform.position.x > 14 && SceneBuilder.Find("Lift").transform.position.x < 12);
     }
 
-    // 23: the hero on an Out switch runs the organ lift and the fire box lift; off it they stop,
+    // The hero on an Out switch runs the organ lift and the fire box lift; off it they stop,
     // back on it they move again.
     [Fact]
     public void SwitchStartsStopsAndResumesLifts()
@@ -74,7 +74,7 @@ public class LevelObjectTests : TestBase
         Assert.NotEqual(fx, fire.position.x);
     }
 
-    // 23: the falling lift, hidden and shown again (by the item scene's distance), drops when
+    // The falling lift, hidden and shown again (by the item scene's distance), drops when
     // stood on and comes back; the wheel's seat carries the hero and the pet round.
     [Fact]
     public void FallingLiftAndWheelSeat()
@@ -119,7 +119,7 @@ public class LevelObjectTests : TestBase
         return list;
     }
 
-    // 27: after a retry, one blow in reach breaks the grass and the jar, a second the flower (hp 2);
+    // After a retry, one blow in reach breaks the grass and the jar, a second the flower (hp 2);
     // grass and flower drop coins (the last run's flower none) that land, the jar its blood bottle
     // (a heart back).
     [Fact]
@@ -158,8 +158,8 @@ public class LevelObjectTests : TestBase
         Assert.All(Active("Gold"), coin => Assert.InRange(coin.position.y, 0.5f, 1.5f));
     }
 
-    // 28: the coins pop out and land; walking over them scores them, the pool coin and the
-    // diamond go; the HUD shows the score and the challenge stars play (31). A coin turns.
+    // The coins pop out and land; walking over them scores them, the pool coin and the
+    // diamond go; the HUD shows the score and the challenge stars play. A coin turns.
     [Fact]
     public void HeroPicksUpCoinsAndDiamond()
     {
@@ -200,7 +200,7 @@ public class LevelObjectTests : TestBase
         return e;
     }
 
-    // 30: entering the arena turns the camera to the door, closes it, frames the arena and starts
+    // Entering the arena turns the camera to the door, closes it, frames the arena and starts
     // the wave; the boss's spawner works in its hp band and its items come at half hp; the door
     // opens when the wave is gone and leaving gives the camera back to the hero. Leaving an entry
     // while held there gives the hero his controls back and lifts the mask.
@@ -263,7 +263,7 @@ public class LevelObjectTests : TestBase
         RunUntil(() => s.cam.target == s.hero.transform && !s.cam.isBossWar, 3);
     }
 
-    // 31: the tip shows while the hero is inside; the map's parts go on the map layer and the
+    // The tip shows while the hero is inside; the map's parts go on the map layer and the
     // platform lets the hero jump up through it and stand on it; the floating text rises, fades
     // and goes back to the pool; the button shrinks while held.
     [Fact]

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The hero's modes (issue 5), each met as a player would: slope, jump bed, drift (job 24); zip
-// line, pole, vine, ring (job 25); the stone ball (job 26).
+// The hero's modes, each met as a player would: slope, jump bed, drift; zip line, pole, vine,
+// ring; the stone ball.
 public class ModeTests : TestBase
 {
     Vector3 P { get { return s.hero.transform.position; } }
@@ -20,7 +20,7 @@ public class ModeTests : TestBase
         return m;
     }
 
-    // Job 24: a slope (30 degrees down to the right) slides the hero faster than it runs, against
+    // A slope (30 degrees down to the right) slides the hero faster than it runs, against
     // the joystick, until it leaves; a jump bed throws it above a jump's reach into a drift zone,
     // where it sinks slowly under the parachute until the exit zone drops it.
     [Fact]
@@ -68,7 +68,7 @@ public class ModeTests : TestBase
         RunUntil(() => St == MyBear.ActionState.Idle, 1);
     }
 
-    // Job 25: a jump into the zip line's ray hangs the hero under its cube, which carries it to
+    // A jump into the zip line's ray hangs the hero under its cube, which carries it to
     // the line's end and lets go; a pole lifts the hero it walks into to its end cube.
     [Fact]
     public void ZipLineAndPoleCarryTheHeroToTheirEnds()
@@ -112,7 +112,7 @@ public class ModeTests : TestBase
         Assert.Same(BearMainController.s_bearMainController.InitObjParent.transform, s.hero.transform.parent);
     }
 
-    // Job 25: a vine and a ring catch the hero in the air and hold it under them; jump lets go
+    // A vine and a ring catch the hero in the air and hold it under them; jump lets go
     // upward (here from the vine to the ring), attack lets it climb down.
     [Fact]
     public void VineAndRingHoldTheHeroUntilJumpOrAttack()
@@ -148,7 +148,7 @@ public class ModeTests : TestBase
         Assert.Equal(1, P.y, 1);
     }
 
-    // Job 26: the hero walking in sets the ball rolling (PushBallControl), then pushes it
+    // The hero walking in sets the ball rolling (PushBallControl), then pushes it
     // (slower than it runs); the ball flattens the enemy it meets.
     [Fact]
     public void HeroPushesTheStoneBallWhichFlattensAnEnemy()

@@ -2,11 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The start and the level flow (issue 3): start, time up and retry, pause, screen masks, scene
+// The start and the level flow: start, time up and retry, pause, screen masks, scene
 // items by distance, the pet.
 public class StartTests : TestBase
 {
-    // Job 1
     [Fact]
     public void LevelStartsWithHudFadeInAndCg()
     {
@@ -30,7 +29,7 @@ public class StartTests : TestBase
         Assert.True(s.hero.transform.position.x > 0.5f);
     }
 
-    // Job 6: chapter 0 level 1 has a 60 s limit (the save names it); two thorns on the way take
+    // Chapter 0 level 1 has a 60 s limit (the save names it); two thorns on the way take
     // the fifth heart, which the retry gives back.
     [Fact]
     public void TimeUpShowsGameOverThenRetryThenLevelList()
@@ -85,7 +84,7 @@ public class StartTests : TestBase
         Assert.Null(SceneBuilder.Find("Level"));
     }
 
-    // Job 7: the pause button, then "back to the game" or the pause button again
+    // The pause button, then "back to the game" or the pause button again
     [Fact]
     public void PauseStopsGameTimeUntilResumed()
     {
@@ -110,7 +109,7 @@ public class StartTests : TestBase
         }
     }
 
-    // Job 12: mask 0 from the editor's opaque colour to clear (shown while it fades), then back to 0.8
+    // Mask 0 from the editor's opaque colour to clear (shown while it fades), then back to 0.8
     [Fact]
     public void ScreenMasksFadeToTheirTargetAlpha()
     {
@@ -149,7 +148,7 @@ public class StartTests : TestBase
         return go;
     }
 
-    // Job 14: near items by the camera (35), far items by the hero (70), reach of enemies (15) and
+    // Near items by the camera (35), far items by the hero (70), reach of enemies (15) and
     // coins (9), kill all, four background layers each from its own place
     [Fact]
     public void SceneItemsByDistanceAndBackgroundLayers()
@@ -201,7 +200,7 @@ public class StartTests : TestBase
         Assert.Equal(2, Run_.CurKillEnemyNum);
     }
 
-    // Job 15: the pet runs after the hero, flies up to it on a ledge, is put beside it from afar
+    // The pet runs after the hero, flies up to it on a ledge, is put beside it from afar
     [Fact]
     public void PetFollowsFliesAndIsPutBesideTheHero()
     {

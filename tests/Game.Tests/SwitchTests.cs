@@ -3,7 +3,7 @@ using Xunit;
 
 public class SwitchTests : TestBase
 {
-    // The first-commit switch and door run through the engine stand-in alone, as the engine would.
+    // The switch and door run through the engine alone, as the engine would.
     // A snowball destroyed on the switch (no trigger exit) releases it too.
     [Fact]
     public void SnowballOnOutSwitchOpensDoorUntilItLeaves()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Traps (jobs 16-20), each met by the hero in a started level. Organ damage is the level's
+// Traps, each met by the hero in a started level. Organ damage is the level's
 // GameData att times hpBase 40 (hero HP 200): axe, fire, hole, thorns 20, bomb 40, poison 10.
 public class TrapTests : TestBase
 {
@@ -10,7 +10,7 @@ public class TrapTests : TestBase
 
     void Place(float x, float y = 1.01f) { s.hero.transform.position = new Vector3(x, y, 0); }
 
-    // (16) Frozen until waitTime, then one hit per entry, none while staying.
+    // The axe is frozen until waitTime, then one hit per entry, none while staying.
     [Fact]
     public void AxeStartsAfterWaitAndHitsOncePerEntry()
     {
@@ -34,7 +34,7 @@ public class TrapTests : TestBase
         Assert.Equal(160, Hp);
     }
 
-    // (17) The fuse runs its clip; in range at the end loses att, out of range nothing; the bomb
+    // The bomb's fuse runs its clip; in range at the end loses att, out of range nothing; the bomb
     // goes and its effect goes 1.5 s later.
     [Fact]
     public void BombHurtsOnlyInRangeAndGoesWithItsEffect()
@@ -87,7 +87,7 @@ public class TrapTests : TestBase
         return hp - Hp;
     }
 
-    // (18) Each jet is off until its wait (the boss fire until its switch), then burns the hero
+    // Each jet is off until its wait (the boss fire until its switch), then burns the hero
     // each step he stands in it.
     [Fact]
     public void FiresAndPoisonTurnOnAfterTheirWaitAndBurnEachStep()
@@ -129,7 +129,7 @@ public class TrapTests : TestBase
         Assert.Equal(20, Burn(22));
     }
 
-    // (19) A thorn hits once per entry (each step with isContinue); the tiger pit's thorn hits
+    // A thorn hits once per entry (each step with isContinue); the tiger pit's thorn hits
     // once each time it rises into the hero.
     [Fact]
     public void ThornsAndTigerPitHurtAsTheirCodeSays()
@@ -159,7 +159,7 @@ public class TrapTests : TestBase
         Assert.Equal(80, Hp);
     }
 
-    // (19) Standing under a thorn group drops it: it hurts the hero it falls through, lands, and a
+    // Standing under a thorn group drops it: it hurts the hero it falls through, lands, and a
     // Reborn group shrinks away and comes back armed.
     [Fact]
     public void ThornGroupFallsOnTheHeroLandsAndIsReborn()
@@ -199,7 +199,7 @@ public class TrapTests : TestBase
         }
     }
 
-    // (20) The hero falls in the pit, is hit once and comes back to the checkpoint alive with
+    // The hero falls in the pit, is hit once and comes back to the checkpoint alive with
     // isSuper; a box falling in comes back to its place. A later death on thorns revives him there,
     // not at the checkpoint. At 20 frames a second, fewer than the pit's 30 frames, a fall still hurts.
     [Fact]
@@ -243,7 +243,7 @@ public class TrapTests : TestBase
         Assert.Equal(hp - 20, Hp);
     }
 
-    // (20) The swamp takes the hero's gravity and sinks him at its speed; jumping out gives it
+    // The swamp takes the hero's gravity and sinks him at its speed; jumping out gives it
     // back. A stone's death zone drops the stone on the hero standing in it.
     [Fact]
     public void SwampSinksTheHeroAndDeathZoneDropsTheStone()
