@@ -46,10 +46,10 @@ public class DoorballControl : OrganBase
 		// timer restarts.
 		if(createTime>createTimeMax){
 			createTime=0;
-			GameObject boomTemp= Instantiate(ball) as GameObject;
-			boomTemp.transform.position=createPonit.position;
-			BallContorl mBallContorl= boomTemp.GetComponent<BallContorl>();
-			boomTemp.transform.SetParent(ItemSceneController.Instance.transform);
+			GameObject newBall= Instantiate(ball) as GameObject;
+			newBall.transform.position=createPonit.position;
+			BallContorl mBallContorl= newBall.GetComponent<BallContorl>();
+			newBall.transform.SetParent(ItemSceneController.Instance.transform);
 			// Damage and lifetime are set before setDestroy, which reads destoryTime.
 			mBallContorl.m_attack = att;
 			mBallContorl.destoryTime=destoryTime;

@@ -65,13 +65,13 @@ public class Lock2Control : OrganBase
 				{
 					flashTime+=Time.deltaTime*3;
 					flashCount++;
-					int i = (int)(countdownTimeMax-countdownTime - flashTime) + 10;
+					int divisor = (int)(countdownTimeMax-countdownTime - flashTime) + 10;
 
 					// Clamped to 2 so the modulo never divides by zero and toggling stays at most
 					// every second frame.
-					if(i<2)i=2;
+					if(divisor<2)divisor=2;
 
-					if(flashCount%i==0)
+					if(flashCount%divisor==0)
 					{
 						isFlash = !isFlash;
 					}

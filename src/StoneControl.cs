@@ -31,8 +31,8 @@ public class StoneControl : OrganBase {
             gameObject.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         }
 
-        // initPosition must be captured before any movement, because the rise in state 3 and att
-        // both return to it.
+        // initPosition must be captured before any movement, because the rise in state 3 and
+        // startFall both return to it.
         initPosition = transform.position;
 
         DataOrgan data = GameData.getOrganData("stone_" + GameBean.zhangIndex + "_" + GameBean.guanIndex);
@@ -100,8 +100,8 @@ public class StoneControl : OrganBase {
         if (state == 0)
         {
             state = -1;
-            // Shake in place, then att snaps the stone back to its start and begins the fall.
-            transform.DOPunchPosition(shakePower, shakeTime, 10, 1, false).SetEase(Ease.Linear).OnComplete(att);
+            // Shake in place, then startFall snaps the stone back to its start and begins the fall.
+            transform.DOPunchPosition(shakePower, shakeTime, 10, 1, false).SetEase(Ease.Linear).OnComplete(startFall);
         }
     }
     //使其停止
@@ -162,7 +162,7 @@ public class StoneControl : OrganBase {
         BearMainController.s_bearMainController.GameingControllerMemory.CameraControllerMemory.shakeCam();
     }
 
-    private void att()
+    private void startFall()
     {
         transform.position = initPosition;
         state = 1;
